@@ -402,9 +402,9 @@ namespace AVIF_WebP_Image_Viewer
             string mystr2;
             if (e.Node.FullPath.Length <= 3)
             {
-                // A path of exactly three characters is shown unchanged.
-                mystr1 = e.Node.FullPath.Substring(0, 3);
-                mystr2 = e.Node.FullPath.Substring(3, e.Node.FullPath.Length - 3);
+                // A path of three characters or fewer, such as "C:\" or "/", is shown unchanged.
+                mystr1 = e.Node.FullPath;
+                mystr2 = "";
             }
             else
             {

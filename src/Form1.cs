@@ -464,7 +464,7 @@ namespace AVIF_WebP_Image_Viewer
                 string? Folder = null;
 
                 Folder = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
-                if (Folder != null)
+                if (Directory.Exists(Folder))
                 {
                     tns = new TreeNode(Folder);
                     // The image indices refer to positions in imageList1: 10 to 13 for the special
@@ -484,7 +484,7 @@ namespace AVIF_WebP_Image_Viewer
 
                 Folder = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
                 tns = new TreeNode(Folder);
-                if (Folder != null)
+                if (Directory.Exists(Folder))
                 {
                     tns = new TreeNode(Folder);
                     tns.ImageIndex = 11;
@@ -498,7 +498,7 @@ namespace AVIF_WebP_Image_Viewer
 
                 Folder = Environment.GetFolderPath(Environment.SpecialFolder.MyVideos);
                 tns = new TreeNode(Folder);
-                if (Folder != null)
+                if (Directory.Exists(Folder))
                 {
                     tns = new TreeNode(Folder);
                     tns.ImageIndex = 12;
@@ -512,7 +512,7 @@ namespace AVIF_WebP_Image_Viewer
 
                 Folder = Environment.GetFolderPath(Environment.SpecialFolder.MyMusic);
                 tns = new TreeNode(Folder);
-                if (Folder != null)
+                if (Directory.Exists(Folder))
                 {
                     tns = new TreeNode(Folder);
                     tns.ImageIndex = 13;
@@ -537,8 +537,8 @@ namespace AVIF_WebP_Image_Viewer
                     }
                     else
                     {
-                        // DriveInfo gets the drive letter and colon, so "C:\" becomes "C:".
-                        DriveInfo drv = new DriveInfo(s.Substring(0, 2));
+                        // DriveInfo takes the root as it is, "C:\" on Windows and "/" under Mono.
+                        DriveInfo drv = new DriveInfo(s);
                         switch (drv.DriveType)
                         {
                             case DriveType.Fixed:
