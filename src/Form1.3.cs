@@ -98,7 +98,7 @@ namespace AVIF_WebP_Image_Viewer
                         statusBarTextShow(e);
                         this.Refresh();
                         imageList2.Images.Clear();
-                        for (int i = 0; i < imageList3.Images.Count - 1; i++)
+                        for (int i = 0; i < imageList3.Images.Count; i++)
                         {
                             imageList2.Images.Add(imageList3.Images[i]);
                         }

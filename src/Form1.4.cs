@@ -470,8 +470,8 @@ namespace AVIF_WebP_Image_Viewer
                     // DspRatio is a percentage: a 1000 x 800 image at 50 becomes 500 x 400.
                     Resize_ImageFile.Resize(new Percentage(DspRatio));
                     pictureBox1.Image = Resize_ImageFile.ToBitmap();
-                    toolStripStatusLabel1.Text = DspSizeString + " " + Resize_ImageFile.Width.ToString() + " x " + Resize_ImageFile.Height.ToString();
-                    toolStripStatusLabel2.Text = DspRatioString + " " + DspRatio.ToString("0.00") + " %";
+                    toolStripStatusLabel3.Text = DspSizeString + " " + Resize_ImageFile.Width.ToString() + " x " + Resize_ImageFile.Height.ToString();
+                    toolStripStatusLabel4.Text = DspRatioString + " " + DspRatio.ToString("0.00") + " %";
                 }
                 Cursor.Current = Cursors.Default;
             }
