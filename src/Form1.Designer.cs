@@ -307,6 +307,7 @@ namespace AVIF_WebP_Image_Viewer
             toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButton1, toolStripSeparator1, toolStripButton2, toolStripButton3, toolStripSeparator2, toolStripButton4, toolStripButton5, toolStripButton6, toolStripButton21, toolStripSeparator6, toolStripButton7, toolStripButton8, toolStripSeparator7, toolStripButton9, toolStripButton10, toolStripButton11, toolStripSeparator9, toolStripButton14, toolStripButton20 });
             toolStrip1.GripStyle = ToolStripGripStyle.Hidden;
             toolStrip1.Name = "toolStrip1";
+            toolStrip1.Size = new Size(1200, 25);
             toolStrip1.TabIndex = 1;
             toolStrip1.Text = "toolStrip1";
             // 
@@ -514,6 +515,7 @@ namespace AVIF_WebP_Image_Viewer
             treeView1.ImageIndex = 8;
             treeView1.ImageList = imageList1;
             treeView1.Name = "treeView1";
+            treeView1.Size = new Size(340, 340);
             treeView1.SelectedImageIndex = 9;
             treeView1.TabIndex = 0;
             treeView1.BeforeExpand += treeView1_BeforeExpand;
@@ -545,6 +547,7 @@ namespace AVIF_WebP_Image_Viewer
             panel3.Controls.Add(toolStrip3);
             panel3.Dock = DockStyle.Fill;
             panel3.Name = "panel3";
+            panel3.Size = new Size(340, 345);
             panel3.TabIndex = 0;
             // 
             // toolStrip3
@@ -552,6 +555,7 @@ namespace AVIF_WebP_Image_Viewer
             toolStrip3.Items.AddRange(new ToolStripItem[] { toolStripButton12, toolStripButton13, toolStripSeparator5, toolStripButton19 });
             toolStrip3.GripStyle = ToolStripGripStyle.Hidden;
             toolStrip3.Name = "toolStrip3";
+            toolStrip3.Size = new Size(340, 25);
             toolStrip3.TabIndex = 0;
             toolStrip3.Text = "toolStrip3";
             // 
@@ -786,6 +790,7 @@ namespace AVIF_WebP_Image_Viewer
             panel2.Controls.Add(pictureBox1);
             panel2.Dock = DockStyle.Fill;
             panel2.Name = "panel2";
+            panel2.Size = new Size(552, 616);
             panel2.TabIndex = 0;
             // 
             // pictureBox1
@@ -868,6 +873,7 @@ namespace AVIF_WebP_Image_Viewer
             toolStrip2.Dock = DockStyle.Bottom;
             toolStrip2.GripStyle = ToolStripGripStyle.Hidden;
             toolStrip2.Name = "toolStrip2";
+            toolStrip2.Size = new Size(552, 25);
             toolStrip2.TabIndex = 1;
             toolStrip2.Text = "toolStrip2";
             // 
