@@ -35,11 +35,11 @@ namespace AVIF_WebP_Image_Viewer
                 : "Error";
 
             // Captions from the [Text] section; a missing key gives the English text.
-            Text = TextOf("Form7_Title", "Print");
-            label1.Text = TextOf("Form7_Printer", "Printer:");
-            label2.Text = TextOf("Form7_Layer", "Layer:");
-            button1.Text = TextOf("Form7_Print", "Print");
-            button2.Text = TextOf("Form7_Close", "Close");
+            Text = ViewerSettings.Text_Get("Form7_Title", "Print");
+            label1.Text = ViewerSettings.Text_Get("Form7_Printer", "Printer:");
+            label2.Text = ViewerSettings.Text_Get("Form7_Layer", "Layer:");
+            button1.Text = ViewerSettings.Text_Get("Form7_Print", "Print");
+            button2.Text = ViewerSettings.Text_Get("Form7_Close", "Close");
 
             try
             {
@@ -58,12 +58,6 @@ namespace AVIF_WebP_Image_Viewer
             {
                 MessageBox.Show(ex.Message, Msg1);
             }
-        }
-
-        private static string TextOf(string key, string english)
-        {
-            int i = Array.IndexOf(ViewerSettings.Text ?? new string[0], key);
-            return i != -1 ? ViewerSettings.Text_String[i] : english;
         }
 
         /// <summary>

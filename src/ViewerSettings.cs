@@ -215,4 +215,14 @@ class ViewerSettings
     public static bool Internet_connection = true;
     public static string LocalAppData = "";
     #endregion
+
+    /// <summary>
+    /// The text of key in the language file's [Text] section, or the English text when the
+    /// section has no such key.
+    /// </summary>
+    public static string Text_Get(string key, string english)
+    {
+        int i = Array.IndexOf(Text ?? new string[0], key);
+        return i != -1 ? Text_String[i] : english;
+    }
 }
