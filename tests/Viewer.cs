@@ -1,5 +1,7 @@
 using System.Reflection;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AVIF_WebP_Image_Viewer.Tests
 {
     /// <summary>
@@ -111,18 +113,27 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         /// <summary>
-        /// Opens folder path in the tree the way a user does: expanding "/" and each folder on the
-        /// way, then selecting the last one, which lists it.
+        /// A new empty folder under the Documents folder, whose node the tree shows at start.
+        /// (Under Mono the children of the root "/" cannot be listed: their FullPath "/\\x" is
+        /// taken for a network path.)
         /// </summary>
-        public static TreeNode Open(Form1 form, string path)
+        public static string NewFolder()
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "awi_test_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        /// <summary>
+        /// Opens a folder made by NewFolder the way a user does: expanding the Documents node,
+        /// then selecting the folder's node, which lists it.
+        /// </summary>
+        public static TreeNode Open(Form1 form, string folder)
         {
             TreeView tree = Get<TreeView>(form, "treeView1");
-            TreeNode node = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "/");
-            foreach (string part in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                node.Expand();
-                node = node.Nodes.Cast<TreeNode>().First(n => n.Text == part);
-            }
+            TreeNode node = tree.Nodes.Cast<TreeNode>().First(n => n.Text == Path.GetDirectoryName(folder));
+            node.Expand();
+            node = node.Nodes.Cast<TreeNode>().First(n => n.Text == Path.GetFileName(folder));
             tree.SelectedNode = node;
             Pump(() => false, 100);
             return node;
