@@ -315,6 +315,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton1.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton1.Name = "toolStripButton1";
+            toolStripButton1.Overflow = ToolStripItemOverflow.Never;
             toolStripButton1.Text = "終了";
             toolStripButton1.Click += toolStripButton1_Click;
             // 
@@ -326,6 +327,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton2.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton2.Name = "toolStripButton2";
+            toolStripButton2.Overflow = ToolStripItemOverflow.Never;
             toolStripButton2.Text = "スライドショー";
             toolStripButton2.Click += toolStripButton2_ClickAsync;
             // 
@@ -334,6 +336,7 @@ namespace AVIF_WebP_Image_Viewer
             toolStripButton3.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton3.Enabled = false;
             toolStripButton3.Name = "toolStripButton3";
+            toolStripButton3.Overflow = ToolStripItemOverflow.Never;
             toolStripButton3.Text = "停止";
             toolStripButton3.Click += toolStripButton3_Click;
             // 
@@ -345,6 +348,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton4.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton4.Name = "toolStripButton4";
+            toolStripButton4.Overflow = ToolStripItemOverflow.Never;
             toolStripButton4.Text = "拡大";
             toolStripButton4.Click += toolStripButton4_Click;
             // 
@@ -352,6 +356,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton5.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton5.Name = "toolStripButton5";
+            toolStripButton5.Overflow = ToolStripItemOverflow.Never;
             toolStripButton5.Text = "縮小";
             toolStripButton5.Click += toolStripButton5_Click;
             // 
@@ -359,6 +364,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton6.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton6.Name = "toolStripButton6";
+            toolStripButton6.Overflow = ToolStripItemOverflow.Never;
             toolStripButton6.Text = "ウィンドウに合わせる";
             toolStripButton6.Click += toolStripButton6_Click;
             // 
@@ -366,6 +372,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton21.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton21.Name = "toolStripButton21";
+            toolStripButton21.Overflow = ToolStripItemOverflow.Never;
             toolStripButton21.Text = "100%";
             toolStripButton21.Click += toolStripButton21_Click;
             // 
@@ -377,6 +384,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton7.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton7.Name = "toolStripButton7";
+            toolStripButton7.Overflow = ToolStripItemOverflow.Never;
             toolStripButton7.Text = "上下反転";
             toolStripButton7.Click += toolStripButton7_Click;
             // 
@@ -384,6 +392,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton8.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton8.Name = "toolStripButton8";
+            toolStripButton8.Overflow = ToolStripItemOverflow.Never;
             toolStripButton8.Text = "左右反転";
             toolStripButton8.Click += toolStripButton8_Click;
             // 
@@ -395,6 +404,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton9.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton9.Name = "toolStripButton9";
+            toolStripButton9.Overflow = ToolStripItemOverflow.Never;
             toolStripButton9.Text = "右回転";
             toolStripButton9.Click += toolStripButton9_Click;
             // 
@@ -402,6 +412,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton10.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton10.Name = "toolStripButton10";
+            toolStripButton10.Overflow = ToolStripItemOverflow.Never;
             toolStripButton10.Text = "左回転";
             toolStripButton10.Click += toolStripButton10_Click;
             // 
@@ -409,6 +420,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton11.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton11.Name = "toolStripButton11";
+            toolStripButton11.Overflow = ToolStripItemOverflow.Never;
             toolStripButton11.Text = "180度回転";
             toolStripButton11.Click += toolStripButton11_Click;
             // 
@@ -420,12 +432,14 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton14.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton14.Name = "toolStripButton14";
+            toolStripButton14.Overflow = ToolStripItemOverflow.Never;
             toolStripButton14.Text = "再読み込み";
             // 
             // toolStripButton20
             // 
             toolStripButton20.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton20.Name = "toolStripButton20";
+            toolStripButton20.Overflow = ToolStripItemOverflow.Never;
             toolStripButton20.Text = "印刷";
             toolStripButton20.Click += toolStripButton20_Click;
             // 
@@ -563,6 +577,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton12.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton12.Name = "toolStripButton12";
+            toolStripButton12.Overflow = ToolStripItemOverflow.Never;
             toolStripButton12.Text = "昇順";
             toolStripButton12.Click += toolStripButton12_Click;
             // 
@@ -570,6 +585,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton13.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton13.Name = "toolStripButton13";
+            toolStripButton13.Overflow = ToolStripItemOverflow.Never;
             toolStripButton13.Text = "降順";
             toolStripButton13.Click += toolStripButton13_Click;
             // 
@@ -581,6 +597,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton19.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton19.Name = "toolStripButton19";
+            toolStripButton19.Overflow = ToolStripItemOverflow.Never;
             toolStripButton19.Text = "フォルダの再読み込み";
             toolStripButton19.Click += toolStripButton19_Click;
             // 
@@ -881,6 +898,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton17.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton17.Name = "toolStripButton17";
+            toolStripButton17.Overflow = ToolStripItemOverflow.Never;
             toolStripButton17.Text = "最初";
             toolStripButton17.Click += toolStripButton17_Click;
             // 
@@ -892,6 +910,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton16.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton16.Name = "toolStripButton16";
+            toolStripButton16.Overflow = ToolStripItemOverflow.Never;
             toolStripButton16.Text = "前へ";
             toolStripButton16.Click += toolStripButton16_Click;
             // 
@@ -903,6 +922,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton15.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton15.Name = "toolStripButton15";
+            toolStripButton15.Overflow = ToolStripItemOverflow.Never;
             toolStripButton15.Text = "次へ";
             toolStripButton15.Click += toolStripButton15_Click;
             // 
@@ -914,6 +934,7 @@ namespace AVIF_WebP_Image_Viewer
             // 
             toolStripButton18.DisplayStyle = ToolStripItemDisplayStyle.Text;
             toolStripButton18.Name = "toolStripButton18";
+            toolStripButton18.Overflow = ToolStripItemOverflow.Never;
             toolStripButton18.Text = "最後";
             toolStripButton18.Click += toolStripButton18_Click;
             // 
