@@ -1,4 +1,5 @@
 using System.Reflection;
+using ImageMagick;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -31,12 +32,12 @@ namespace AVIF_WebP_Image_Viewer.Tests
         /// AWI_Viewer.ini), with or without Ghostscript on Path. The language arrays are emptied
         /// first, as at a fresh start.
         /// </summary>
-        public static Form1 Start(string? language = "English", bool ghostscript = true)
+        public static Form1 Start(string? language = "English", bool ghostscript = true, string displayTime = "1")
         {
             File.Delete(Ini);
             if (language != null)
             {
-                File.WriteAllText(Ini, "Language," + language + "\nDisplay_time,1\n");
+                File.WriteAllText(Ini, "Language," + language + "\nDisplay_time," + displayTime + "\n");
             }
             ViewerSettings.Message = null;
             ViewerSettings.Msg_String = null;
@@ -49,6 +50,8 @@ namespace AVIF_WebP_Image_Viewer.Tests
             Boxes.Clear();
             OnDialog = null;
 
+            // As under Application.Run: awaits and Progress reports come back to this thread.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var form = new Form1();
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) => Answer();
@@ -81,6 +84,34 @@ namespace AVIF_WebP_Image_Viewer.Tests
                         open.Close();
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// Makes a new folder, lets fill put files in it, starts the viewer, lists the
+        /// folder and runs test; then closes the viewer and removes the folder.
+        /// </summary>
+        public static void Run(Action<string> fill, Action<Form1, string> test, bool ghostscript = true)
+        {
+            string folder = NewFolder();
+            try
+            {
+                fill(folder);
+                Form1 form = Start(ghostscript: ghostscript);
+                try
+                {
+                    Boxes.Clear();
+                    Open(form, folder);
+                    test(form, folder);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
             }
         }
 
@@ -137,6 +168,96 @@ namespace AVIF_WebP_Image_Viewer.Tests
             tree.SelectedNode = node;
             Pump(() => false, 100);
             return node;
+        }
+
+        /// <summary>Raises a control's event as the user's action would, e.g. "OnEnter", "OnKeyDown".</summary>
+        public static void Raise(Control control, string on, EventArgs args)
+        {
+            typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { args.GetType() }, null).Invoke(control, new object[] { args });
+        }
+
+        /// <summary>Drags the zoom slider to percent: pressed, moved, let go.</summary>
+        public static void Slide(Form1 form, int percent)
+        {
+            TrackBar slider = Get<TrackBar>(form, "trackBar1");
+            var mouse = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
+            Raise(slider, "OnMouseDown", mouse);
+            slider.Value = percent;
+            Raise(slider, "OnMouseUp", mouse);
+        }
+
+        /// <summary>Enters the ratio box and types percent.</summary>
+        public static void Type(Form1 form, int percent)
+        {
+            NumericUpDown box = Get<NumericUpDown>(form, "numericUpDown1");
+            Raise(box, "OnEnter", EventArgs.Empty);
+            box.Value = percent;
+        }
+
+        /// <summary>Writes a w x h image of one colour, in the format its extension names.</summary>
+        public static string Write(string folder, string name, int width, int height, string color = "red")
+        {
+            string file = Path.Combine(folder, name);
+            using (var image = new MagickImage(new MagickColor(color), (uint)width, (uint)height))
+            {
+                image.Write(file);
+            }
+            return file;
+        }
+
+        /// <summary>Sets a file's length: zeros are added (sparse, so even a gigabyte is free).</summary>
+        public static string Pad(string file, long length)
+        {
+            using (var stream = new FileStream(file, FileMode.OpenOrCreate))
+            {
+                stream.SetLength(length);
+            }
+            return file;
+        }
+
+        /// <summary>The list's item of that name.</summary>
+        public static ListViewItem Item(Form1 form, string name)
+        {
+            return Get<ListView>(form, "listView1").Items.Cast<ListViewItem>().First(i => i.Text == name);
+        }
+
+        /// <summary>The texts of the list's items, in their order.</summary>
+        public static string[] Items(Form1 form)
+        {
+            return Get<ListView>(form, "listView1").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+        }
+
+        /// <summary>The text of the list's selected item.</summary>
+        public static string Selected(Form1 form)
+        {
+            return Get<ListView>(form, "listView1").SelectedItems[0].Text;
+        }
+
+        /// <summary>The status bar's label n (1 to 5).</summary>
+        public static string Label(Form1 form, int n)
+        {
+            return Get<ToolStripStatusLabel>(form, "toolStripStatusLabel" + n).Text;
+        }
+
+        /// <summary>What pictureBox1 shows.</summary>
+        public static Bitmap Picture(Form1 form)
+        {
+            return (Bitmap)Get<PictureBox>(form, "pictureBox1").Image;
+        }
+
+        /// <summary>Clicks a tool strip button or menu item, or a button, by its name.</summary>
+        public static void Click(Form1 form, string name)
+        {
+            object item = Get<object>(form, name);
+            if (item is ToolStripItem strip)
+            {
+                strip.PerformClick();
+            }
+            else
+            {
+                ((Button)item).PerformClick();
+            }
+            Pump(() => false, 50);
         }
     }
 }

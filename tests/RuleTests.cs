@@ -1,0 +1,175 @@
+using ImageMagick;
+
+namespace AVIF_WebP_Image_Viewer.Tests
+{
+    /// <summary>The rules the jobs rest on, and the two mended slips.</summary>
+    public class RuleTests
+    {
+        private static readonly Color LightGreen = Color.FromArgb(144, 238, 144);
+        private static readonly Color LightPink = Color.FromArgb(255, 182, 193);
+
+        [Fact]
+        public void Zoom_in_reaches_Maxrate_but_not_past_it_and_zoom_out_stays_above_2()
+        {
+            // 400 px wide: Maxrate is 300.
+            Viewer.Run(folder => Viewer.Write(folder, "a.png", 400, 40), (form, folder) =>
+            {
+                Action<int, string, string?> zoom = (from, button, box) =>
+                {
+                    Viewer.Slide(form, from);
+                    Viewer.Boxes.Clear();
+                    Viewer.Click(form, button);
+                    Assert.Equal(box == null ? new string[0] : new[] { box }, Viewer.Boxes);
+                };
+                zoom(295, "toolStripButton4", null);
+                Assert.Equal("Display ratio : 300.00 %", Viewer.Label(form, 4));
+                zoom(300, "toolStripButton4", "Maximum expansion value: The maximum value for image enlargement has been reached.");
+                Assert.Equal("Display ratio : 300.00 %", Viewer.Label(form, 4));
+                zoom(8, "toolStripButton5", null);
+                Assert.Equal("Display ratio : 3.00 %", Viewer.Label(form, 4));
+                zoom(7, "toolStripButton5", "Minimum image reduction limit: The minimum image reduction limit has been reached.");
+                Assert.Equal("Display ratio : 7.00 %", Viewer.Label(form, 4));
+            });
+        }
+
+        [Fact]
+        public void Next_wraps_from_the_last_to_the_first_and_previous_back()
+        {
+            Viewer.Run(JobTests.Abc, (form, folder) =>
+            {
+                Viewer.Click(form, "toolStripButton18");
+                Viewer.Click(form, "toolStripButton15");
+                Assert.Equal("a.png", Viewer.Selected(form));
+                Viewer.Click(form, "toolStripButton16");
+                Assert.Equal("c.png", Viewer.Selected(form));
+            });
+        }
+
+        [Fact]
+        public void Each_image_type_gets_its_icon_number()
+        {
+            const string numbers = "WEBP 0 AVIF 1 JP2 2 JPX 2 J2K 2 J2C 2 JPF 2 JXL 3 PSD 4 PSB 4 PDD 4 JPG 5 JPE 5 JPEG 5 JFIF 5 Jpg 5 "
+                + "BMP 6 GIF 7 PNG 8 TIFF 9 TIF 9 TGA 10 ICB 10 VDA 10 VST 10 ICO 11 PFM 12 XCF 13 XPM 14 HEIC 15 CUR 16 DDS 17 "
+                + "EXR 18 HDR 19 HEIF 20 MNG 21 PCX 22 PES 23 PAM 24 PICT 25 PNM 26 PPM 27 CR2 28 CR3 28 CRW 28 RAF 29 RWL 30 "
+                + "NEF 31 NRW 31 ORF 32 RW2 33 PEF 34 ARW 35 SR2 35 SRF 35 DNG 36 AI 37 EPS 38 PDF 39 SVG 40 XBM 41 RAW 41";
+            string[] pairs = numbers.Split(' ');
+            Viewer.Run(folder =>
+            {
+                // The files of 1,000,000 bytes get no thumbnail and keep their type icon.
+                Viewer.Write(folder, "0.png", 10, 10);
+                for (int i = 0; i < pairs.Length; i += 2)
+                {
+                    Viewer.Pad(Path.Combine(folder, "f" + i + "." + pairs[i]), 1000000);
+                }
+            }, (form, folder) =>
+            {
+                Assert.Equal(pairs.Length / 2 + 1, Viewer.Items(form).Length);
+                for (int i = 0; i < pairs.Length; i += 2)
+                {
+                    Assert.Equal(pairs[i] + " " + pairs[i + 1], pairs[i] + " " + Viewer.Item(form, "f" + i + "." + pairs[i]).ImageIndex);
+                }
+            });
+        }
+
+        [Fact]
+        public void File_sizes_show_in_Byte_up_to_1024_then_KB_MB_and_GB()
+        {
+            long[] sizes = { 1024, 1025, 1048576, 1048577, 1073741824, 1073741825 };
+            Viewer.Run(folder =>
+            {
+                foreach (long size in sizes)
+                {
+                    Viewer.Pad(Viewer.Write(folder, size + ".png", 1, 1), size);
+                }
+            }, (form, folder) =>
+            {
+                var shown = new List<string>();
+                foreach (long size in sizes)
+                {
+                    Viewer.Item(form, size + ".png").Selected = true;
+                    Viewer.Pump(() => false, 50);
+                    shown.Add(Viewer.Get<ListView>(form, "listView2").Items.Cast<ListViewItem>().First(i => i.Text == "File Size:").SubItems[1].Text);
+                }
+                Assert.Equal(new[] { "1024 Byte", "1 KB", "1024 KB", "1 MB", "1024 MB", "1 GB" }, shown);
+            });
+        }
+
+        [Fact]
+        public void A_missing_file_and_an_unreadable_file_show_their_notices()
+        {
+            Viewer.Run(folder => Viewer.Write(folder, "a.png", 10, 10), (form, folder) =>
+            {
+                File.WriteAllText(Path.Combine(folder, "a.png"), "not an image");
+                Viewer.Click(form, "toolStripButton14");
+                Assert.Equal(new Size(600, 100), Viewer.Picture(form).Size);
+                Assert.Equal(LightGreen, Viewer.Picture(form).GetPixel(20, 20));
+                File.Delete(Path.Combine(folder, "a.png"));
+                Viewer.Click(form, "toolStripButton14");
+                Assert.Equal(new Size(300, 100), Viewer.Picture(form).Size);
+                Assert.Equal(LightPink, Viewer.Picture(form).GetPixel(20, 20));
+                Assert.Empty(Viewer.Boxes);
+            });
+        }
+
+        [Fact]
+        public void An_unreadable_file_is_remembered_with_a_star_and_not_decoded_again()
+        {
+            Viewer.Run(folder =>
+            {
+                Viewer.Write(folder, "a.png", 10, 10);
+                File.WriteAllText(Path.Combine(folder, "b.png"), "not an image");
+            }, (form, folder) =>
+            {
+                string b = Path.Combine(folder, "b.png");
+                Assert.Equal("*", ViewerSettings.Thumbnail_FileName[Array.IndexOf(ViewerSettings.Thumbnail_Path, b)]);
+                // Readable now, but the list remembers it as unreadable.
+                Viewer.Write(folder, "b.png", 10, 10);
+                Viewer.Item(form, "b.png").Selected = true;
+                Viewer.Pump(() => false, 50);
+                Assert.Equal(LightGreen, Viewer.Picture(form).GetPixel(20, 20));
+                Assert.Equal("Image size : 600 x 100", Viewer.Label(form, 2));
+            });
+        }
+
+        [Fact]
+        public void An_unparsable_Display_time_falls_back_to_10()
+        {
+            foreach (string time in new[] { "3", "three" })
+            {
+                Viewer.Start(displayTime: time).Close();
+                Assert.Equal(time == "3" ? 3 : 10, ViewerSettings.Display_time);
+            }
+        }
+
+        [Fact]
+        public void Zoom_shows_name_image_size_display_size_and_ratio_in_labels_1_to_4()
+        {
+            Viewer.Run(folder => Viewer.Write(folder, "a.png", 40, 20), (form, folder) =>
+            {
+                Viewer.Click(form, "toolStripButton4");
+                Assert.Equal("File name : " + Path.Combine(folder, "a.png"), Viewer.Label(form, 1));
+                Assert.Equal("Image size : 40 x 20", Viewer.Label(form, 2));
+                Assert.Equal("Display size : 42 x 21", Viewer.Label(form, 3));
+                Assert.Equal("Display ratio : 105.00 %", Viewer.Label(form, 4));
+            });
+        }
+
+        [Fact]
+        public void A_large_file_keeps_type_icon_41_as_all_42_icons_are_copied()
+        {
+            Viewer.Run(folder =>
+            {
+                Viewer.Write(folder, "a.png", 10, 10);
+                Viewer.Write(folder, "z.xbm", 1200, 1200, "white");
+            }, (form, folder) =>
+            {
+                Assert.True(new FileInfo(Path.Combine(folder, "z.xbm")).Length > 1000000);
+                Assert.Equal(41, Viewer.Item(form, "z.xbm").ImageIndex);
+                var icon = (Bitmap)Viewer.Get<ImageList>(form, "imageList3").Images[41];
+                var shown = (Bitmap)Viewer.Get<ImageList>(form, "imageList2").Images[41];
+                Assert.Equal(icon.GetPixel(8, 8), shown.GetPixel(50, 50));
+                Assert.Equal(icon.GetPixel(0, 0), shown.GetPixel(0, 0));
+            });
+        }
+    }
+}
