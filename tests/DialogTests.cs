@@ -67,9 +67,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
         [Fact]
         public void Print_prints_the_chosen_layer_on_the_page_and_without_a_printer_says_so()
         {
-            Form1 form = Viewer.Start();
-            string folder = Viewer.NewFolder();
-            try
+            Viewer.Run(folder =>
             {
                 using (var frames = new MagickImageCollection())
                 {
@@ -77,7 +75,8 @@ namespace AVIF_WebP_Image_Viewer.Tests
                     frames.Add(new MagickImage(MagickColors.Blue, 40, 30));
                     frames.Write(Path.Combine(folder, "two.gif"));
                 }
-                Viewer.Open(form, folder);
+            }, (form, folder) =>
+            {
                 Assert.True(Viewer.Pump(() => Viewer.Get<ListBox>(form, "listBox1").Items.Count == 2));
 
                 Color printed = Color.Empty;
@@ -101,13 +100,8 @@ namespace AVIF_WebP_Image_Viewer.Tests
                 Viewer.Get<ToolStripButton>(form, "toolStripButton20").PerformClick();
                 Assert.Equal(Color.Blue.ToArgb(), printed.ToArgb());
                 Assert.Equal("PDF", printer);
-                Assert.Equal(new[] { "Error: No printer is installed." }, Viewer.Boxes.Skip(1));
-            }
-            finally
-            {
-                form.Close();
-                Directory.Delete(folder, true);
-            }
+                Assert.Equal(new[] { "Error: No printer is installed." }, Viewer.Boxes);
+            });
         }
     }
 }
