@@ -414,6 +414,13 @@ namespace AVIF_WebP_Image_Viewer
         {
             // This centres the picture in panel2. A picture wider than the panel gets a negative
             // Left; for example, (800 - 1000) / 2 = -100.
+            // Mono raises Resize inside the parent's layout, which then puts the box back where it
+            // was, so there the centring waits until that layout is done.
+            if (sender is PictureBox && IsHandleCreated && Type.GetType("Mono.Runtime") != null)
+            {
+                BeginInvoke(new EventHandler(pictureBox1_Resize), this, e);
+                return;
+            }
             pictureBox1.Left = (panel2.ClientSize.Width - pictureBox1.Width) / 2;
             pictureBox1.Top = (panel2.ClientSize.Height - pictureBox1.Height) / 2;
         }

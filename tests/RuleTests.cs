@@ -155,6 +155,30 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
+        public void The_picture_is_centred_in_panel2_after_a_load_and_a_zoom_past_the_panel()
+        {
+            Viewer.Run(folder =>
+            {
+                Viewer.Write(folder, "a.png", 100, 50);
+                Viewer.Write(folder, "b.png", 640, 480);
+            }, (form, folder) =>
+            {
+                Panel panel = Viewer.Get<Panel>(form, "panel2");
+                PictureBox box = Viewer.Get<PictureBox>(form, "pictureBox1");
+                Action centred = () =>
+                {
+                    Viewer.Pump(() => false, 100);
+                    Assert.Equal(new Point((panel.ClientSize.Width - box.Width) / 2, (panel.ClientSize.Height - box.Height) / 2), box.Location);
+                };
+                Viewer.Item(form, "b.png").Selected = true;
+                centred();
+                Viewer.Slide(form, 200);
+                centred();
+                Assert.True(box.Left < 0);
+            });
+        }
+
+        [Fact]
         public void A_large_file_keeps_type_icon_41_as_all_42_icons_are_copied()
         {
             Viewer.Run(folder =>
