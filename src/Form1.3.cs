@@ -402,9 +402,9 @@ namespace AVIF_WebP_Image_Viewer
                                 // number in the file name keeps same-named files from different
                                 // folders apart.
                                 ViewerSettings.Thumbnail_Count = ViewerSettings.Thumbnail_Count + 1;
-                                thumbnail.Write(ViewerSettings.LocalAppData + "\\" + ViewerSettings.ThumbnailFolder + "\\"
-                                    + Path.GetFileNameWithoutExtension(listView1.SelectedItems[0].Text)
-                                    + ViewerSettings.Thumbnail_Count.ToString() + ".png");
+                                thumbnail.Write(Path.Combine(ViewerSettings.LocalAppData, ViewerSettings.ThumbnailFolder,
+                                    Path.GetFileNameWithoutExtension(listView1.SelectedItems[0].Text)
+                                    + ViewerSettings.Thumbnail_Count.ToString() + ".png"));
                                 // Both arrays grow together by 100 slots when the next index would
                                 // fall outside them.
                                 if (ViewerSettings.Thumbnail_Count >= ViewerSettings.Thumbnail_FileName.Length)
@@ -412,9 +412,9 @@ namespace AVIF_WebP_Image_Viewer
                                     Array.Resize(ref ViewerSettings.Thumbnail_FileName, ViewerSettings.Thumbnail_Count + 100);
                                     Array.Resize(ref ViewerSettings.Thumbnail_Path, ViewerSettings.Thumbnail_Count + 100);
                                 }
-                                ViewerSettings.Thumbnail_FileName[ViewerSettings.Thumbnail_Count] = ViewerSettings.LocalAppData + "\\" + ViewerSettings.ThumbnailFolder + "\\"
-                                    + Path.GetFileNameWithoutExtension(ViewerSettings.ImageFilePath)
-                                    + ViewerSettings.Thumbnail_Count.ToString() + ".png";
+                                ViewerSettings.Thumbnail_FileName[ViewerSettings.Thumbnail_Count] = Path.Combine(ViewerSettings.LocalAppData, ViewerSettings.ThumbnailFolder,
+                                    Path.GetFileNameWithoutExtension(ViewerSettings.ImageFilePath)
+                                    + ViewerSettings.Thumbnail_Count.ToString() + ".png");
                                 ViewerSettings.Thumbnail_Path[ViewerSettings.Thumbnail_Count] = ViewerSettings.ImageFilePath;
                             }
                         }

@@ -625,7 +625,7 @@ namespace AVIF_WebP_Image_Viewer
                                                 // folders are saved as, say, photo7.png and
                                                 // photo8.png.
                                                 ViewerSettings.Thumbnail_Count = ViewerSettings.Thumbnail_Count + 1;
-                                                image2.Write(ViewerSettings.LocalAppData + "\\" + ViewerSettings.ThumbnailFolder + "\\" + Path.GetFileNameWithoutExtension(listView1.Items[i].Text) + ViewerSettings.Thumbnail_Count.ToString() + ".png");
+                                                image2.Write(Path.Combine(ViewerSettings.LocalAppData, ViewerSettings.ThumbnailFolder, Path.GetFileNameWithoutExtension(listView1.Items[i].Text) + ViewerSettings.Thumbnail_Count.ToString() + ".png"));
                                                 listView1.Items[i].ImageIndex = imageList2.Images.Count - 1;
                                                 if (ViewerSettings.Thumbnail_Count >= ViewerSettings.Thumbnail_FileName.Length)
                                                 {
@@ -638,7 +638,7 @@ namespace AVIF_WebP_Image_Viewer
                                                     Array.Resize<string>(ref ViewerSettings.Thumbnail_FileName, ViewerSettings.Thumbnail_Count + 100);
                                                     Array.Resize<string>(ref ViewerSettings.Thumbnail_Path, ViewerSettings.Thumbnail_Count + 100);
                                                 }
-                                                ViewerSettings.Thumbnail_FileName[ViewerSettings.Thumbnail_Count] = ViewerSettings.LocalAppData + "\\" + ViewerSettings.ThumbnailFolder + "\\" + Path.GetFileNameWithoutExtension(listView1.Items[i].Text) + ViewerSettings.Thumbnail_Count.ToString() + ".png";
+                                                ViewerSettings.Thumbnail_FileName[ViewerSettings.Thumbnail_Count] = Path.Combine(ViewerSettings.LocalAppData, ViewerSettings.ThumbnailFolder, Path.GetFileNameWithoutExtension(listView1.Items[i].Text) + ViewerSettings.Thumbnail_Count.ToString() + ".png");
                                                 ViewerSettings.Thumbnail_Path[ViewerSettings.Thumbnail_Count] = listView1.Items[i].SubItems[1].Text;
                                             }
                                         }

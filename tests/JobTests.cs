@@ -229,6 +229,9 @@ namespace AVIF_WebP_Image_Viewer.Tests
                 Viewer.Click(form, "toolStripButton19");
                 Assert.Equal(new[] { "a.png", "b.png" }, Viewer.Items(form));
                 Assert.Equal("a.png", Viewer.Selected(form));
+                // a.png's thumbnail is read back from the cache, b.png's is new: no type icon.
+                Assert.Empty(Viewer.Boxes);
+                Assert.All(Viewer.Get<ListView>(form, "listView1").Items.Cast<ListViewItem>(), i => Assert.True(i.ImageIndex >= 42));
             });
         }
 
@@ -317,22 +320,18 @@ namespace AVIF_WebP_Image_Viewer.Tests
         [Fact]
         public void Job19_exit_closes_the_window_and_removes_the_thumbnail_folder()
         {
-            Form1 form = Viewer.Start();
-            try
+            // Where a thumbnail written at a wrong path would land: beside the thumbnail folder's parent.
+            string beside = Path.GetDirectoryName(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData));
+            string[] before = Directory.GetFiles(beside);
+            Viewer.Run(folder => Viewer.Write(folder, "a.png", 10, 10), (form, folder) =>
             {
-                string thumbnails = ViewerSettings.LocalAppData + "/" + ViewerSettings.ThumbnailFolder;
-                Assert.True(Directory.Exists(thumbnails));
+                string thumbnails = Path.Combine(ViewerSettings.LocalAppData, ViewerSettings.ThumbnailFolder);
+                Assert.NotEmpty(Directory.GetFiles(thumbnails, "a*.png"));
                 Viewer.Click(form, "toolStripButton1");
                 Assert.True(form.IsDisposed);
                 Assert.False(Directory.Exists(thumbnails));
-            }
-            finally
-            {
-                if (!form.IsDisposed)
-                {
-                    form.Close();
-                }
-            }
+            });
+            Assert.Equal(before, Directory.GetFiles(beside));
         }
 
         [Fact]
