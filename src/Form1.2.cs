@@ -1042,8 +1042,9 @@ namespace AVIF_WebP_Image_Viewer
                 TreeNode tn = e.Node;
                 tn.Nodes.Clear();
                 // The node texts joined by the tree's path separator form the folder path, so the
-                // root node's text must be a drive or folder path.
-                DirectoryInfo dir = new DirectoryInfo(tn.FullPath);
+                // root node's text must be a drive or folder path. Under the root "/" that gives
+                // "/\tmp", which Mono takes for a network path, so it becomes "/tmp".
+                DirectoryInfo dir = new DirectoryInfo(tn.FullPath.Replace("/\\", "/"));
                 if (dir.Exists)
                 {
                     DirectoryInfo[] dis = dir.GetDirectories();

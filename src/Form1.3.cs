@@ -39,7 +39,7 @@ namespace AVIF_WebP_Image_Viewer
             {
                 Control_False();
                 Display_Clear();
-                DirectoryInfo directory = new DirectoryInfo(e.Node.FullPath);
+                DirectoryInfo directory = new DirectoryInfo(e.Node.FullPath.Replace("/\\", "/"));
                 ListViewItem item;
                 List<ListViewItem> items = new List<ListViewItem>();
                 Form5 progressForm = new Form5();
@@ -55,7 +55,7 @@ namespace AVIF_WebP_Image_Viewer
                         Cursor.Current = Cursors.WaitCursor;
                         // Counts every file, not only images, so the progress figures cover all
                         // files. The progress window appears only above 20 files.
-                        int fileCount = Directory.GetFiles(e.Node.FullPath, "*", SearchOption.TopDirectoryOnly).Length;
+                        int fileCount = Directory.GetFiles(e.Node.FullPath.Replace("/\\", "/"), "*", SearchOption.TopDirectoryOnly).Length;
                         if (fileCount > 20)
                         {
                             progressForm.Show();

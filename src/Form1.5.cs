@@ -400,10 +400,13 @@ namespace AVIF_WebP_Image_Viewer
         {
             string mystr1;
             string mystr2;
-            if (e.Node.FullPath.Length <= 3)
+            string path = e.Node.FullPath.Replace("/\\", "/");
+            if (path.Length <= 3 || path[3] != '\\')
             {
-                // A path of three characters or fewer, such as "C:\" or "/", is shown unchanged.
-                mystr1 = e.Node.FullPath;
+                // A path of three characters or fewer, such as "C:\" or "/", or one without the
+                // doubled separator after a drive, such as "/tmp" or "/home/me/Pictures", is shown
+                // unchanged.
+                mystr1 = path;
                 mystr2 = "";
             }
             else

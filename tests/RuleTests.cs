@@ -179,6 +179,23 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
+        public void The_status_bar_shows_a_folder_node_s_path_with_one_separator_after_the_root()
+        {
+            Viewer.Run(folder => { }, (form, folder) =>
+            {
+                TreeView tree = Viewer.Get<TreeView>(form, "treeView1");
+                Func<TreeNode, string> shown = node =>
+                {
+                    Viewer.Call(form, "statusBarTextShow", new TreeViewEventArgs(node));
+                    return Viewer.Label(form, 1);
+                };
+                Assert.Equal("/tmp", shown(tree.Nodes.Cast<TreeNode>().First(n => n.Text == "/").Nodes.Cast<TreeNode>().First(n => n.Text == "tmp")));
+                Assert.Equal("/home/me/Pictures", shown(tree.Nodes.Add("/home/me/Pictures")));
+                Assert.Equal("C:\\Windows", shown(tree.Nodes.Add("C:\\").Nodes.Add("Windows")));
+            });
+        }
+
+        [Fact]
         public void A_large_file_keeps_type_icon_41_as_all_42_icons_are_copied()
         {
             Viewer.Run(folder =>

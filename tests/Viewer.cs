@@ -46,7 +46,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
             ViewerSettings.Text_String = null;
             ViewerSettings.Text_Count = 0;
             ViewerSettings.Ghostscript_confirmation = false;
-            Environment.SetEnvironmentVariable("Path", ghostscript ? Stubs : "");
+            Environment.SetEnvironmentVariable("Path", ghostscript ? Stubs : Folder);
             Boxes.Clear();
             OnDialog = null;
 
@@ -143,28 +143,27 @@ namespace AVIF_WebP_Image_Viewer.Tests
             return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
         }
 
-        /// <summary>
-        /// A new empty folder under the Documents folder, whose node the tree shows at start.
-        /// (Under Mono the children of the root "/" cannot be listed: their FullPath "/\\x" is
-        /// taken for a network path.)
-        /// </summary>
+        /// <summary>A new empty folder under the system's temporary folder.</summary>
         public static string NewFolder()
         {
-            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "awi_test_" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(Path.GetTempPath(), "awi_test_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             return folder;
         }
 
         /// <summary>
-        /// Opens a folder made by NewFolder the way a user does: expanding the Documents node,
-        /// then selecting the folder's node, which lists it.
+        /// Opens a folder made by NewFolder the way a user does: expanding the root "/" and each
+        /// folder on the way, then selecting the folder's node, which lists it.
         /// </summary>
         public static TreeNode Open(Form1 form, string folder)
         {
             TreeView tree = Get<TreeView>(form, "treeView1");
-            TreeNode node = tree.Nodes.Cast<TreeNode>().First(n => n.Text == Path.GetDirectoryName(folder));
-            node.Expand();
-            node = node.Nodes.Cast<TreeNode>().First(n => n.Text == Path.GetFileName(folder));
+            TreeNode node = tree.Nodes.Cast<TreeNode>().First(n => n.Text == "/");
+            foreach (string name in folder.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                node.Expand();
+                node = node.Nodes.Cast<TreeNode>().First(n => n.Text == name);
+            }
             tree.SelectedNode = node;
             Pump(() => false, 100);
             return node;
