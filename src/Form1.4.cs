@@ -269,6 +269,10 @@ namespace AVIF_WebP_Image_Viewer
                         Form6 f6 = new Form6();
                         f6.ShowDialog(this);
                         f6.Dispose();
+                        if (!Auto_Play)
+                        {
+                            Control_True();
+                        }
                         return;
                     }
                 }
@@ -314,19 +318,23 @@ namespace AVIF_WebP_Image_Viewer
                         toolStripMenuItem47.Enabled = false;
                         toolStripMenuItem48.Enabled = false;
                     }
-                    // This branch moves on to the next item whether or not Auto_Play is set.
-                    sel_Index = listView1.SelectedItems[0].Index;
-                    if (sel_Index + 1 < listView1.Items.Count)
+                    // In auto-play this moves on to the next item; otherwise the notice stays on
+                    // the selected file.
+                    if (Auto_Play)
                     {
-                        sel_Index = sel_Index + 1;
+                        sel_Index = listView1.SelectedItems[0].Index;
+                        if (sel_Index + 1 < listView1.Items.Count)
+                        {
+                            sel_Index = sel_Index + 1;
+                        }
+                        else
+                        {
+                            sel_Index = 0;
+                        }
+                        listView1.EnsureVisible(sel_Index);
+                        listView1.Items[sel_Index].Selected = true;
+                        listView1.Focus();
                     }
-                    else
-                    {
-                        sel_Index = 0;
-                    }
-                    listView1.EnsureVisible(sel_Index);
-                    listView1.Items[sel_Index].Selected = true;
-                    listView1.Focus();
                 }
                 if (listBox1.Items.Count > 0)
                 {

@@ -38,7 +38,10 @@ namespace AVIF_WebP_Image_Viewer
                 foreach (string file in files)
                     comboBox1.Items.Add(Path.GetFileNameWithoutExtension(file));
 
-                int i = comboBox1.Items.IndexOf(ViewerSettings.Language);
+                // The language that AWI_Viewer.ini holds, which an earlier OK may have changed.
+                string language = File.ReadAllLines(Directory.GetCurrentDirectory() + "\\" + ViewerSettings.IWAconvini)
+                    .Select(line => line.Split(',')).Where(o => o[0] == "Language").Select(o => o[1]).FirstOrDefault();
+                int i = comboBox1.Items.IndexOf(language ?? ViewerSettings.Language);
                 if (i == -1 && comboBox1.Items.Count > 0)
                     i = 0;
                 comboBox1.SelectedIndex = i;

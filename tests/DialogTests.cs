@@ -27,14 +27,18 @@ namespace AVIF_WebP_Image_Viewer.Tests
                 Assert.Equal(3, ViewerSettings.Display_time);
                 Assert.Equal("English", ViewerSettings.Language);
 
+                object? language = null;
                 Viewer.OnDialog = dialog =>
                 {
+                    language = Control<ComboBox>(dialog, "comboBox1").SelectedItem;
                     Control<NumericUpDown>(dialog, "numericUpDown1").Value = 7;
                     dialog.BeginInvoke(new Action(Control<Button>(dialog, "button2").PerformClick));
                 };
                 Viewer.Get<ToolStripMenuItem>(form, "toolStripMenuItem41").PerformClick();
                 Assert.Equal(3, ViewerSettings.Display_time);
                 Assert.Contains("Display_time,3", File.ReadAllText(Viewer.Ini));
+                // Reopened, it shows the saved language, not the running one.
+                Assert.Equal("Japanese", language);
             }
             finally
             {

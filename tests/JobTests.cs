@@ -84,9 +84,12 @@ namespace AVIF_WebP_Image_Viewer.Tests
         [Fact]
         public void Job4_a_PDF_without_Ghostscript_brings_the_Ghostscript_dialog()
         {
-            Viewer.Run(folder => Viewer.Write(folder, "d.pdf", 50, 40), (form, folder) =>
+            Viewer.Run(folder =>
             {
-                Assert.Null(Viewer.Picture(form));
+                Viewer.Write(folder, "d.pdf", 50, 40);
+                Viewer.Write(folder, "c.png", 30, 20);
+            }, (form, folder) =>
+            {
                 Form? shown = null;
                 Viewer.OnDialog = dialog => { shown = dialog; dialog.Close(); };
                 Viewer.Item(form, "d.pdf").Selected = true;
@@ -94,6 +97,12 @@ namespace AVIF_WebP_Image_Viewer.Tests
                 Assert.IsType<Form6>(shown);
                 Assert.Null(Viewer.Picture(form));
                 Assert.Empty(Viewer.Get<ListBox>(form, "listBox1").Items);
+                // After the dialog the window is usable: the next image can be viewed.
+                Assert.True(Viewer.Get<TreeView>(form, "treeView1").Enabled);
+                Assert.True(Viewer.Get<ListView>(form, "listView1").Enabled);
+                Viewer.Click(form, "toolStripButton15");
+                Assert.Equal("c.png", Viewer.Selected(form));
+                Assert.Equal(new Size(30, 20), Viewer.Picture(form).Size);
             }, ghostscript: false);
         }
 

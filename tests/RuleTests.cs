@@ -132,6 +132,29 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
+        public void Outside_a_slideshow_the_unreadable_notice_stays_on_the_selected_file()
+        {
+            // Over 1 MB, so the listing makes no thumbnail and the file is decoded only when shown.
+            var random = new Random(1);
+            Viewer.Run(folder =>
+            {
+                foreach (string name in new[] { "x1.png", "x2.png" })
+                {
+                    var bytes = new byte[1300000];
+                    random.NextBytes(bytes);
+                    File.WriteAllBytes(Path.Combine(folder, name), bytes);
+                }
+            }, (form, folder) =>
+            {
+                Viewer.Item(form, "x1.png").Selected = true;
+                Viewer.Pump(() => false, 100);
+                Assert.Equal("x1.png", Viewer.Selected(form));
+                Assert.Equal(new Size(600, 100), Viewer.Picture(form).Size);
+                Assert.Equal(LightGreen, Viewer.Picture(form).GetPixel(20, 20));
+            });
+        }
+
+        [Fact]
         public void An_unparsable_Display_time_falls_back_to_10()
         {
             foreach (string time in new[] { "3", "three" })
