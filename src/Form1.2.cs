@@ -71,7 +71,8 @@ namespace AVIF_WebP_Image_Viewer
                 {
                     // This polls every 50 ms and checks Canceled on each pass, so a stop ends the
                     // wait within about 50 ms. The reported percent is elapsed * 100 /
-                    // Display_time, so 2500 ms of 5000 reports 50.
+                    // Display_time, so 2500 ms of 5000 reports 50; a last poll that overshoots
+                    // reports 100, the bar's maximum.
                     while (sw.ElapsedMilliseconds < Display_time)
                     {
                         if (Canceled == true)
@@ -82,14 +83,16 @@ namespace AVIF_WebP_Image_Viewer
                         ///////////////// This is to prevent freezing during processing.
                         Thread.Sleep(50);
 
-                        ((IProgress<int>)progress).Report((int)((sw.ElapsedMilliseconds * 100) / Display_time));
+                        ((IProgress<int>)progress).Report((int)Math.Min(100, (sw.ElapsedMilliseconds * 100) / Display_time));
 
                         // The text updates only when the remaining milliseconds are an exact
                         // multiple of 1000, so with 3000 ms left it shows 3. Polls that land
-                        // between whole seconds leave the previous text in place.
+                        // between whole seconds leave the previous text in place. The label
+                        // belongs to the UI thread, so the text is handed to it.
                         if ((Display_time - sw.ElapsedMilliseconds) % 1000 == 0)
                         {
-                            toolStripStatusLabel5.Text = Msg22 + " " + (((Display_time - sw.ElapsedMilliseconds) * 0.001)).ToString();
+                            string remaining = Msg22 + " " + (((Display_time - sw.ElapsedMilliseconds) * 0.001)).ToString();
+                            BeginInvoke(new Action(() => toolStripStatusLabel5.Text = remaining));
                         }
                     }
                 });
@@ -353,12 +356,15 @@ namespace AVIF_WebP_Image_Viewer
 
                     // The transformed full-size picture is stored before the resize. Later zooms
                     // and turns then start from full resolution, not from the reduced display
-                    // copy.
-                    ViewerSettings.ImageFile = new MagickImage(image.Clone());
+                    // copy. The picture it replaces, and the bitmap shown before, are released.
+                    ViewerSettings.ImageFile.Dispose();
+                    ViewerSettings.ImageFile = (MagickImage)image.Clone();
 
                     image.Resize(new Percentage(DspRatio));
 
+                    Image? old = pictureBox1.Image;
                     pictureBox1.Image = image.ToBitmap();
+                    old?.Dispose();
 
                     toolStripStatusLabel3.Text = Msg7 + " " + image.Width.ToString() + " x " + image.Height.ToString();
                     toolStripStatusLabel4.Text = Msg11 + " " + DspRatio.ToString("0.00") + " %";
@@ -436,11 +442,14 @@ namespace AVIF_WebP_Image_Viewer
                 {
                     image.Flop();
 
-                    ViewerSettings.ImageFile = new MagickImage(image.Clone());
+                    ViewerSettings.ImageFile.Dispose();
+                    ViewerSettings.ImageFile = (MagickImage)image.Clone();
 
                     image.Resize(new Percentage(DspRatio));
 
+                    Image? old = pictureBox1.Image;
                     pictureBox1.Image = image.ToBitmap();
+                    old?.Dispose();
 
                     toolStripStatusLabel3.Text = Msg7 + " " + image.Width.ToString() + " x " + image.Height.ToString();
                     toolStripStatusLabel4.Text = Msg11 + " " + DspRatio.ToString("0.00") + " %";
@@ -532,7 +541,8 @@ namespace AVIF_WebP_Image_Viewer
                     // Rotate(90) turns the picture clockwise, and width and height swap.
                     image.Rotate(90);
 
-                    ViewerSettings.ImageFile = new MagickImage(image.Clone());
+                    ViewerSettings.ImageFile.Dispose();
+                    ViewerSettings.ImageFile = (MagickImage)image.Clone();
 
                     int width = (int)image.Width;
 
@@ -545,7 +555,9 @@ namespace AVIF_WebP_Image_Viewer
 
                     image.Resize(new Percentage(DspRatio));
 
+                    Image? old = pictureBox1.Image;
                     pictureBox1.Image = image.ToBitmap();
+                    old?.Dispose();
 
                     toolStripStatusLabel3.Text = Msg7 + " " + image.Width.ToString() + " x " + image.Height.ToString();
                     toolStripStatusLabel4.Text = Msg11 + " " + DspRatio.ToString("0.00") + " %";
@@ -639,7 +651,8 @@ namespace AVIF_WebP_Image_Viewer
                     // clockwise one.
                     image.Rotate(-90);
 
-                    ViewerSettings.ImageFile = new MagickImage(image.Clone());
+                    ViewerSettings.ImageFile.Dispose();
+                    ViewerSettings.ImageFile = (MagickImage)image.Clone();
 
                     int width = (int)image.Width;
 
@@ -649,7 +662,9 @@ namespace AVIF_WebP_Image_Viewer
 
                     image.Resize(new Percentage(DspRatio));
 
+                    Image? old = pictureBox1.Image;
                     pictureBox1.Image = image.ToBitmap();
+                    old?.Dispose();
 
                     toolStripStatusLabel3.Text = Msg7 + " " + image.Width.ToString() + " x " + image.Height.ToString();
                     toolStripStatusLabel4.Text = Msg11 + " " + DspRatio.ToString("0.00") + " %";
@@ -729,11 +744,14 @@ namespace AVIF_WebP_Image_Viewer
                 {
                     image.Rotate(180);
 
-                    ViewerSettings.ImageFile = new MagickImage(image.Clone());
+                    ViewerSettings.ImageFile.Dispose();
+                    ViewerSettings.ImageFile = (MagickImage)image.Clone();
 
                     image.Resize(new Percentage(DspRatio));
 
+                    Image? old = pictureBox1.Image;
                     pictureBox1.Image = image.ToBitmap();
+                    old?.Dispose();
 
                     toolStripStatusLabel3.Text = Msg7 + " " + image.Width.ToString() + " x " + image.Height.ToString();
                     toolStripStatusLabel4.Text = Msg11 + " " + DspRatio.ToString("0.00") + " %";
@@ -912,7 +930,7 @@ namespace AVIF_WebP_Image_Viewer
 
             // 初期設定
             // どちらかの辺の長さが表示範囲から溢れているとき。
-            var image = new MagickImage(ViewerSettings.ImageFile.Clone());
+            using var image = (MagickImage)ViewerSettings.ImageFile.Clone();
             if (image.Width > fm7.panel2.Width || image.Height > fm7.panel2.Height)
             {
                 // 表示範囲の大きさに合わせて縮小して表示する。
@@ -1077,8 +1095,6 @@ namespace AVIF_WebP_Image_Viewer
                     // The root name, such as D:\, is placed directly before Msg21.
                     MessageBox.Show(dir.Root.Name + Msg21, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
-
-                treeView1.EndUpdate();
             }
             catch (FileNotFoundException fe)
             {
@@ -1103,6 +1119,11 @@ namespace AVIF_WebP_Image_Viewer
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, Msg1);
+            }
+            finally
+            {
+                // The tree draws again whether or not the folder could be listed.
+                treeView1.EndUpdate();
             }
         }
     }

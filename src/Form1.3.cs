@@ -112,10 +112,18 @@ namespace AVIF_WebP_Image_Viewer
                     }
                     catch (Exception ex)
                     {
+                        // The list draws again and the progress window goes, as on success.
+                        listView1.EndUpdate();
+                        progressForm.Close();
+                        progressForm.Dispose();
                         Control_True();
                         Cursor.Current = Cursors.Default;
                         MessageBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
+                }
+                else
+                {
+                    listView1.EndUpdate();
                 }
                 // Runs after both the success path and a caught listing error, so the controls are
                 // always re-enabled.
@@ -247,9 +255,11 @@ namespace AVIF_WebP_Image_Viewer
                     }
 
                     // Both copies are taken before the resize below. ImageFile keeps full
-                    // resolution, and fitImage is scaled separately.
-                    ViewerSettings.ImageFile = new MagickImage(image.Clone());
-                    MagickImage fitImage = new MagickImage(image.Clone());
+                    // resolution, and fitImage is scaled separately. The frame shown before is
+                    // released.
+                    ViewerSettings.ImageFile?.Dispose();
+                    ViewerSettings.ImageFile = (MagickImage)image.Clone();
+                    MagickImage fitImage = (MagickImage)image.Clone();
                     FileInfo file = new FileInfo(ViewerSettings.ImageFilePath);
 
                     ListViewItem item = new ListViewItem(fileNameText);
@@ -303,7 +313,7 @@ namespace AVIF_WebP_Image_Viewer
 
                     item = new ListViewItem(colorDepthText);
                     item.SubItems.Add(image.Depth.ToString());
-                    item.Group = listView2.Groups[0];
+                    item.Group = listView2.Groups[1];
                     listView2.Items.Add(item);
 
                     // The original size is kept because the ratios below compare against it after
@@ -320,7 +330,9 @@ namespace AVIF_WebP_Image_Viewer
                     {
                         image.Resize(new MagickGeometry((uint)panel2.Width, (uint)panel2.Height));
                     }
+                    Image? old = pictureBox1.Image;
                     pictureBox1.Image = image.ToBitmap();
+                    old?.Dispose();
 
                     // Integer percent of the original width. Example: 4000 px wide into a 1000 px
                     // panel gives 25.
@@ -366,9 +378,9 @@ namespace AVIF_WebP_Image_Viewer
                     {
                         int thumbWidth;
                         int thumbHeight;
-                        // A large image is fitted into 90 % of the cell so the border stays
-                        // visible. A smaller image keeps its size.
-                        if (image.Width > imageList2.ImageSize.Width && image.Height > imageList2.ImageSize.Height)
+                        // An image wider or taller than the cell is fitted into 90 % of it so
+                        // the border stays visible. A smaller image keeps its size.
+                        if (image.Width > imageList2.ImageSize.Width || image.Height > imageList2.ImageSize.Height)
                         {
                             thumbWidth = (int)(imageList2.ImageSize.Width * 0.9);
                             thumbHeight = (int)(imageList2.ImageSize.Height * 0.9);
@@ -433,6 +445,8 @@ namespace AVIF_WebP_Image_Viewer
             }
             catch (Exception ex)
             {
+                progressForm.Close();
+                progressForm.Dispose();
                 MessageBox.Show(ex.Message, errorTitle);
             }
         }

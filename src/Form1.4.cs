@@ -284,7 +284,7 @@ namespace AVIF_WebP_Image_Viewer
                         {
                             // The "[i]" suffix makes ImageMagick read only frame i, so "[2]" reads
                             // the third frame.
-                            MagickImage image = new MagickImage(ViewerSettings.ImageFilePath + "[" + i.ToString("0") + "]");
+                            using MagickImage image = new MagickImage(ViewerSettings.ImageFilePath + "[" + i.ToString("0") + "]");
                             listBox1.Items.Add(LayerString + " " + i.ToString("0") + "  (" + image.Width.ToString() + " x " + image.Height.ToString() + ")");
                         }
                     }
@@ -484,7 +484,9 @@ namespace AVIF_WebP_Image_Viewer
 
                     // DspRatio is a percentage: a 1000 x 800 image at 50 becomes 500 x 400.
                     Resize_ImageFile.Resize(new Percentage(DspRatio));
+                    Image? old = pictureBox1.Image;
                     pictureBox1.Image = Resize_ImageFile.ToBitmap();
+                    old?.Dispose();
                     toolStripStatusLabel3.Text = DspSizeString + " " + Resize_ImageFile.Width.ToString() + " x " + Resize_ImageFile.Height.ToString();
                     toolStripStatusLabel4.Text = DspRatioString + " " + DspRatio.ToString("0.00") + " %";
                 }
@@ -570,9 +572,12 @@ namespace AVIF_WebP_Image_Viewer
                             if (ViewerSettings.Thumbnail_FileName[indx] != ("*"))
                             {
                                 // A cached thumbnail is read from its saved PNG rather than from
-                                // the source file.
-                                var s = System.Drawing.Image.FromFile(ViewerSettings.Thumbnail_FileName[indx]);
-                                imageList2.Images.Add(s);
+                                // the source file. The list keeps its own copy, so the PNG is
+                                // released at once.
+                                using (var s = System.Drawing.Image.FromFile(ViewerSettings.Thumbnail_FileName[indx]))
+                                {
+                                    imageList2.Images.Add(s);
+                                }
                                 listView1.Items[i].ImageIndex = imageList2.Images.Count - 1;
                             }
                             else
@@ -587,8 +592,10 @@ namespace AVIF_WebP_Image_Viewer
                         {
                             FileInfo minfo = new FileInfo(listView1.Items[i].SubItems[1].Text);
                             // The limit is 1,000,000 bytes. Files at or above it get neither a
-                            // thumbnail nor a cache entry, and they keep their current icon.
-                            if (minfo.Length < 1000000)// 1 MByte
+                            // thumbnail nor a cache entry, and they keep their current icon. A
+                            // file gone since the listing is tried below, fails and is marked
+                            // like an unreadable one.
+                            if (!minfo.Exists || minfo.Length < 1000000)// 1 MByte
                             {
                                 try
                                 {

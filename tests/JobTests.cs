@@ -37,6 +37,23 @@ namespace AVIF_WebP_Image_Viewer.Tests
                 a.Expand();
                 Assert.Equal(new[] { "a1" }, a.Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal(8, a.Nodes[0].ImageIndex);
+
+                // b becomes a link to a folder that even root may not list: after the error the
+                // tree draws again (Mono counts BeginUpdate in update_stack).
+                Directory.CreateDirectory(Path.Combine(folder, "b", "b1"));
+                node.Collapse();
+                node.Expand();
+                Directory.Delete(Path.Combine(folder, "b"), true);
+                System.Diagnostics.Process.Start("ln", "-s /proc/1/map_files " + Path.Combine(folder, "b")).WaitForExit();
+                try
+                {
+                    node.Nodes.Cast<TreeNode>().First(n => n.Text == "b").Expand();
+                    Assert.Equal(0, Viewer.Get<int>(Viewer.Get<TreeView>(form, "treeView1"), "update_stack"));
+                }
+                finally
+                {
+                    System.Diagnostics.Process.Start("rm", Path.Combine(folder, "b")).WaitForExit();
+                }
             });
         }
 
@@ -49,6 +66,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
                 Viewer.Write(folder, "b.gif", 30, 20);
                 Viewer.Write(folder, "a.bmp", 30, 20);
                 File.WriteAllText(Path.Combine(folder, "notes.txt"), "text");
+                Directory.CreateDirectory(Path.Combine(folder, "gone"));
             }, (form, folder) =>
             {
                 Assert.Equal(new[] { "a.bmp", "b.gif", "c.png" }, Viewer.Items(form));
@@ -59,6 +77,15 @@ namespace AVIF_WebP_Image_Viewer.Tests
                 Assert.Equal(3, ViewerSettings.Thumbnail_Path.Count(p => p != null && p.StartsWith(folder)));
                 Assert.Equal("File name : " + Path.Combine(folder, "a.bmp"), Viewer.Label(form, 1));
                 Assert.Empty(Viewer.Boxes);
+
+                // A folder deleted after the tree showed it: the list draws again (Mono's flag).
+                TreeView tree = Viewer.Get<TreeView>(form, "treeView1");
+                tree.SelectedNode.Expand();
+                TreeNode gone = tree.SelectedNode.Nodes.Cast<TreeNode>().First(n => n.Text == "gone");
+                Directory.Delete(Path.Combine(folder, "gone"));
+                tree.SelectedNode = gone;
+                Assert.Empty(Viewer.Items(form));
+                Assert.False(Viewer.Get<bool>(Viewer.Get<ListView>(form, "listView1"), "updating"));
             });
         }
 
@@ -74,6 +101,8 @@ namespace AVIF_WebP_Image_Viewer.Tests
                 var details = Viewer.Get<ListView>(form, "listView2").Items.Cast<ListViewItem>().ToDictionary(i => i.Text, i => i.SubItems[1].Text);
                 Assert.Equal("c.jpg", details["File name :"]);
                 Assert.Equal("1600 x 80", details["Image size :"]);
+                var group = Viewer.Get<ListView>(form, "listView2").Items.Cast<ListViewItem>().ToDictionary(i => i.Text, i => i.Group);
+                Assert.Same(group["Image size :"], group["Color depth:"]);
                 Assert.Equal("File name : " + Path.Combine(folder, "c.jpg"), Viewer.Label(form, 1));
                 Assert.Equal("Image size : 1600 x 80", Viewer.Label(form, 2));
                 Assert.Equal("Display size : " + width + " x " + Viewer.Picture(form).Height, Viewer.Label(form, 3));
@@ -122,8 +151,18 @@ namespace AVIF_WebP_Image_Viewer.Tests
                 ListBox layers = Viewer.Get<ListBox>(form, "listBox1");
                 Assert.Equal(new[] { "Layer 0  (20 x 10)", "Layer 1  (20 x 10)" }, layers.Items.Cast<string>());
                 Assert.Equal(Color.FromArgb(255, 0, 0), Viewer.Picture(form).GetPixel(5, 5));
+                MagickImage shown = ViewerSettings.ImageFile!;
                 layers.SelectedIndex = 1;
                 Assert.Equal(Color.FromArgb(0, 0, 255), Viewer.Picture(form).GetPixel(5, 5));
+                // The frame shown before is released.
+                Assert.Throws<ObjectDisposedException>(() => shown.Width);
+
+                // Over 1 MB and no longer readable: the error box, and the loading window goes.
+                File.WriteAllText(Path.Combine(folder, "a.gif"), "not an image");
+                Viewer.Pad(Path.Combine(folder, "a.gif"), 1100000);
+                layers.SelectedIndex = 0;
+                Assert.Single(Viewer.Boxes);
+                Assert.Empty(Application.OpenForms.OfType<Form5>());
             });
         }
 
@@ -170,8 +209,11 @@ namespace AVIF_WebP_Image_Viewer.Tests
             {
                 Action<int, int> red = (x, y) => Assert.Equal(Color.FromArgb(255, 0, 0), Viewer.Picture(form).GetPixel(x, y));
                 red(2, 2);
+                MagickImage before = ViewerSettings.ImageFile!;
                 Viewer.Click(form, "toolStripButton7");
                 red(2, 17);
+                // The picture before the turn is released.
+                Assert.Throws<ObjectDisposedException>(() => before.Width);
                 Viewer.Click(form, "toolStripButton8");
                 red(37, 17);
                 Viewer.Click(form, "toolStripButton9");

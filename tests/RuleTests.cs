@@ -72,6 +72,32 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
+        public void A_file_gone_before_its_thumbnail_is_marked_unreadable_and_the_rest_go_on()
+        {
+            // Slow to thumbnail, so the listing's 500 ms slice leaves some for the list's later calls.
+            Viewer.Run(folder =>
+            {
+                foreach (string name in new[] { "a", "b", "c", "d", "e", "f" })
+                {
+                    Viewer.Write(folder, name + ".png", 6000, 6000);
+                }
+            }, (form, folder) =>
+            {
+                ListView list = Viewer.Get<ListView>(form, "listView1");
+                ListViewItem gone = list.Items.Cast<ListViewItem>().Skip(Viewer.Get<int>(form, "ListItemsNum")).Last(i => i.ImageIndex < 42);
+                File.Delete(gone.SubItems[1].Text);
+                for (int i = 0; i < 10 && Viewer.Boxes.Count == 0 && Viewer.Get<int>(form, "ListItemsNum") < list.Items.Count; i++)
+                {
+                    Viewer.Raise(list, "OnKeyUp", new KeyEventArgs(Keys.Down));
+                    Viewer.Pump(() => false, 50);
+                }
+                Assert.Empty(Viewer.Boxes);
+                Assert.Equal(list.Items.Count, Viewer.Get<int>(form, "ListItemsNum"));
+                Assert.Equal("*", ViewerSettings.Thumbnail_FileName[Array.IndexOf(ViewerSettings.Thumbnail_Path, gone.SubItems[1].Text)]);
+            });
+        }
+
+        [Fact]
         public void File_sizes_show_in_Byte_up_to_1024_then_KB_MB_and_GB()
         {
             long[] sizes = { 1024, 1025, 1048576, 1048577, 1073741824, 1073741825 };
