@@ -424,9 +424,8 @@ namespace AVIF_WebP_Image_Viewer
             // failure stay in place.
             try
             {
-                // The path is built from the current working directory, not the executable's
-                // folder, so starting from another directory makes the file appear missing.
-                string fn = Directory.GetCurrentDirectory() + @"\Language\" + Language + ".ini";
+                // The path is built from the program's folder, whatever the working directory.
+                string fn = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language", Language + ".ini");
 
                 if (!File.Exists(fn))
                 {
@@ -443,7 +442,7 @@ namespace AVIF_WebP_Image_Viewer
                 string[] key = new string[ct];
                 string[] pro = new string[ct];
                 string[] str = new string[ct];
-                StreamReader r = new StreamReader(fn, System.Text.Encoding.GetEncoding("UTF-8"));
+                using StreamReader r = new StreamReader(fn, System.Text.Encoding.GetEncoding("UTF-8"));
                 while (r.Peek() > -1)
                 {
                     string ln = r.ReadLine();
@@ -482,7 +481,7 @@ namespace AVIF_WebP_Image_Viewer
                                     Array.Resize(ref pro, pro.Length + 1);
                                     Array.Resize(ref str, str.Length + 1);
                                     key[ct] = s[0].Trim();
-                                    pro[ct] = s[1].Trim();
+                                    pro[ct] = s.Length > 1 ? s[1].Trim() : "";
                                     str[ct] = t[1].Trim();
                                     ct++;
                                 }

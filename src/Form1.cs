@@ -217,10 +217,9 @@ namespace AVIF_WebP_Image_Viewer
 
             try
             {
-                // Paths here are built from the current directory, not the executable's folder.
-                // Starting the program from another working directory makes this check fail, and
-                // the form closes.
-                if (!Directory.Exists(Directory.GetCurrentDirectory() + "\\Language"))
+                // Paths here are built from the program's folder, so a start from another working
+                // directory, such as a shortcut or a file association, finds the same files.
+                if (!Directory.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language")))
                 {
                     if (CultureInfo.CurrentCulture.Name == "ja-JP")
                     {
@@ -234,15 +233,15 @@ namespace AVIF_WebP_Image_Viewer
                     return;
                 }
 
-                if (File.Exists(Directory.GetCurrentDirectory() + "\\" + ViewerSettings.IWAconvini))
+                if (File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ViewerSettings.IWAconvini)))
                 {
                     string[] Option;
-                    StreamReader sr = new StreamReader(Directory.GetCurrentDirectory() + "\\" + ViewerSettings.IWAconvini, Encoding.GetEncoding("UTF-8"));
+                    using StreamReader sr = new StreamReader(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ViewerSettings.IWAconvini), Encoding.GetEncoding("UTF-8"));
                     while (sr.Peek() > -1)
                     {
                         // Each line is "key,value". Unknown keys are ignored. A line with no comma
                         // has no Option[1], so the exception goes to the outer catch, which shows
-                        // it and skips all the setup that follows.
+                        // it and skips all the setup that follows; the file is closed all the same.
                         Option = sr.ReadLine().Split(',');
 
                         switch (Option[0])
@@ -271,7 +270,7 @@ namespace AVIF_WebP_Image_Viewer
                     FolderBrowserDialog FBD = new FolderBrowserDialog();
                     // On first run a default file is written, using the same "key,value" format
                     // the reader above parses.
-                    StreamWriter sw = new StreamWriter(Directory.GetCurrentDirectory() + "\\" + ViewerSettings.IWAconvini, false, Encoding.GetEncoding("UTF-8"));
+                    StreamWriter sw = new StreamWriter(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ViewerSettings.IWAconvini), false, Encoding.GetEncoding("UTF-8"));
 
                     if (CultureInfo.CurrentCulture.Name == "ja-JP")
                     {
@@ -404,11 +403,13 @@ namespace AVIF_WebP_Image_Viewer
                             {
                                 Find_Text = Rsltstr.Substring(p + "Version=".Length, q - p - "Version=".Length);
 
-                                int Latest = 0;
-                                int Local = 0;
-                                if (int.TryParse(Find_Text.Replace(".", ""), out Latest))
+                                // The parts are compared one by one, so "1.2.3" is newer than
+                                // "1.0.0.0" whatever the number of parts.
+                                Version Latest = new Version();
+                                Version Local = new Version();
+                                if (Version.TryParse(Find_Text, out Latest))
                                 {
-                                    if (int.TryParse(ViewerSettings.AssemblyVersion.ToString().Replace(".", ""), out Local))
+                                    if (Version.TryParse(ViewerSettings.AssemblyVersion.ToString(), out Local))
                                     { }
                                 }
 

@@ -33,13 +33,13 @@ namespace AVIF_WebP_Image_Viewer
             try
             {
                 // The language names are the *.ini file names in the Language folder.
-                string[] files = Directory.GetFiles(Environment.CurrentDirectory + "\\Language", "*.ini");
+                string[] files = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language"), "*.ini");
                 Array.Sort(files, StringComparer.OrdinalIgnoreCase);
                 foreach (string file in files)
                     comboBox1.Items.Add(Path.GetFileNameWithoutExtension(file));
 
                 // The language that AWI_Viewer.ini holds, which an earlier OK may have changed.
-                string language = File.ReadAllLines(Directory.GetCurrentDirectory() + "\\" + ViewerSettings.IWAconvini)
+                string language = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ViewerSettings.IWAconvini))
                     .Select(line => line.Split(',')).Where(o => o[0] == "Language").Select(o => o[1]).FirstOrDefault();
                 int i = comboBox1.Items.IndexOf(language ?? ViewerSettings.Language);
                 if (i == -1 && comboBox1.Items.Count > 0)
@@ -101,7 +101,7 @@ namespace AVIF_WebP_Image_Viewer
                 int time = (int)numericUpDown1.Value;
 
                 // Same file, encoding and lines as the first-run file written in Form1_Load.
-                using (StreamWriter sw = new StreamWriter(Directory.GetCurrentDirectory() + "\\" + ViewerSettings.IWAconvini, false, Encoding.GetEncoding("UTF-8")))
+                using (StreamWriter sw = new StreamWriter(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ViewerSettings.IWAconvini), false, Encoding.GetEncoding("UTF-8")))
                 {
                     sw.WriteLine("Language," + language);
                     sw.WriteLine("Display_time," + time.ToString());

@@ -39,11 +39,8 @@ namespace AVIF_WebP_Image_Viewer
 
             try
             {
-                // The path is built from the current directory, not the executable folder, so a
-                // different working directory finds no file.
-                string path = Environment.CurrentDirectory
-                            + "\\Language\\"
-                            + Language + ".ini";
+                // The path is built from the program's folder, whatever the working directory.
+                string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language", Language + ".ini");
                 // A missing language file is not an error. The designer captions simply stay in
                 // place.
                 if (!File.Exists(path))

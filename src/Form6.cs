@@ -98,10 +98,8 @@ namespace AVIF_WebP_Image_Viewer
 
             try
             {
-                // The path uses the current directory, not the executable folder.
-                string path = Environment.CurrentDirectory
-                            + "\\Language\\"
-                            + Language + ".ini";
+                // The path is built from the program's folder, whatever the working directory.
+                string path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language", Language + ".ini");
                 // When the file is missing, the Japanese designer captions stay unchanged.
                 if (!System.IO.File.Exists(path))
                     return;

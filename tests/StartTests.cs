@@ -25,6 +25,22 @@ namespace AVIF_WebP_Image_Viewer.Tests
             {
                 form.Close();
             }
+
+            // Started from another working directory, as by a shortcut or a file association, it
+            // finds its texts and settings beside the program.
+            Environment.CurrentDirectory = Path.GetTempPath();
+            try
+            {
+                form = Viewer.Start("English", displayTime: "4");
+                Assert.False(form.IsDisposed);
+                Assert.Equal("Slideshow", Viewer.Get<ToolStripButton>(form, "toolStripButton2").Text);
+                Assert.Equal(4, ViewerSettings.Display_time);
+                form.Close();
+            }
+            finally
+            {
+                Environment.CurrentDirectory = Viewer.Folder;
+            }
         }
     }
 }
