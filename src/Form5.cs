@@ -46,7 +46,7 @@ namespace AVIF_WebP_Image_Viewer
                 if (!File.Exists(path))
                     return;
 
-                var rfs = new StreamReader(
+                using var rfs = new StreamReader(
                     path,
                     System.Text.Encoding.GetEncoding("UTF-8"));
 
@@ -95,7 +95,7 @@ namespace AVIF_WebP_Image_Viewer
                     Array.Resize(ref values,    values.Length    + 1);
                     Array.Resize(ref names,     names.Length     + 1);
                     ctrlNames[count] = key[0].Trim();
-                    values[count]    = key[1].Trim();
+                    values[count]    = key.Length > 1 ? key[1].Trim() : "";
                     names[count]     = pair[1].Trim();
                     count++;
                 }

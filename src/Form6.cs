@@ -104,7 +104,7 @@ namespace AVIF_WebP_Image_Viewer
                 if (!System.IO.File.Exists(path))
                     return;
 
-                var rfs = new System.IO.StreamReader(
+                using var rfs = new System.IO.StreamReader(
                     path,
                     System.Text.Encoding.GetEncoding("UTF-8"));
 
@@ -152,7 +152,7 @@ namespace AVIF_WebP_Image_Viewer
                     Array.Resize(ref values,    values.Length    + 1);
                     Array.Resize(ref names,     names.Length     + 1);
                     ctrlNames[count] = key[0].Trim();
-                    values [count]   = key[1].Trim();
+                    values [count]   = key.Length > 1 ? key[1].Trim() : "";
                     names  [count]   = pair[1].Trim();
                     count++;
                 }
