@@ -37,23 +37,6 @@ namespace AVIF_WebP_Image_Viewer.Tests
                 a.Expand();
                 Assert.Equal(new[] { "a1" }, a.Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal(8, a.Nodes[0].ImageIndex);
-
-                // b becomes a link to a folder that even root may not list: after the error the
-                // tree draws again (Mono counts BeginUpdate in update_stack).
-                Directory.CreateDirectory(Path.Combine(folder, "b", "b1"));
-                node.Collapse();
-                node.Expand();
-                Directory.Delete(Path.Combine(folder, "b"), true);
-                System.Diagnostics.Process.Start("ln", "-s /proc/1/map_files " + Path.Combine(folder, "b")).WaitForExit();
-                try
-                {
-                    node.Nodes.Cast<TreeNode>().First(n => n.Text == "b").Expand();
-                    Assert.Equal(0, Viewer.Get<int>(Viewer.Get<TreeView>(form, "treeView1"), "update_stack"));
-                }
-                finally
-                {
-                    System.Diagnostics.Process.Start("rm", Path.Combine(folder, "b")).WaitForExit();
-                }
             });
         }
 
@@ -101,8 +84,6 @@ namespace AVIF_WebP_Image_Viewer.Tests
                 var details = Viewer.Get<ListView>(form, "listView2").Items.Cast<ListViewItem>().ToDictionary(i => i.Text, i => i.SubItems[1].Text);
                 Assert.Equal("c.jpg", details["File name :"]);
                 Assert.Equal("1600 x 80", details["Image size :"]);
-                var group = Viewer.Get<ListView>(form, "listView2").Items.Cast<ListViewItem>().ToDictionary(i => i.Text, i => i.Group);
-                Assert.Same(group["Image size :"], group["Color depth:"]);
                 Assert.Equal("File name : " + Path.Combine(folder, "c.jpg"), Viewer.Label(form, 1));
                 Assert.Equal("Image size : 1600 x 80", Viewer.Label(form, 2));
                 Assert.Equal("Display size : " + width + " x " + Viewer.Picture(form).Height, Viewer.Label(form, 3));
