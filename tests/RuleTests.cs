@@ -2,11 +2,11 @@ using ImageMagick;
 
 namespace AVIF_WebP_Image_Viewer.Tests
 {
-    /// <summary>The rules the jobs rest on, and the two mended slips.</summary>
+    /// <summary>The rules that viewing, listing and zooming rest on, and their error paths.</summary>
     public class RuleTests
     {
-        private static readonly Color LightGreen = Color.FromArgb(144, 238, 144);
-        private static readonly Color LightPink = Color.FromArgb(255, 182, 193);
+        private static readonly Color LightGreen = Color.FromArgb(Color.LightGreen.ToArgb());
+        private static readonly Color LightPink = Color.FromArgb(Color.LightPink.ToArgb());
 
         [Fact]
         public void Zoom_in_reaches_Maxrate_but_not_past_it_and_zoom_out_stays_above_2()
@@ -35,7 +35,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
         [Fact]
         public void Next_wraps_from_the_last_to_the_first_and_previous_back()
         {
-            Viewer.Run(JobTests.Abc, (form, folder) =>
+            Viewer.Run(UsageTests.ThreeImages, (form, folder) =>
             {
                 Viewer.Click(form, "toolStripButton18");
                 Viewer.Click(form, "toolStripButton15");

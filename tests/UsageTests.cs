@@ -3,8 +3,8 @@ using ImageMagick.Drawing;
 
 namespace AVIF_WebP_Image_Viewer.Tests
 {
-    /// <summary>One test a job of NOTES.md (jobs 2 to 14, 19 and 20), each as the user does it.</summary>
-    public class JobTests
+    /// <summary>One test for each thing the user does, done as the user does it.</summary>
+    public class UsageTests
     {
         internal static void Exif(string file, int width, int height)
         {
@@ -19,7 +19,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job2_expanding_a_folder_lists_its_subfolders_through_the_dummy_child()
+        public void Expanding_a_folder_lists_its_subfolders_through_the_dummy_child()
         {
             Viewer.Run(folder =>
             {
@@ -41,7 +41,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job3_a_folder_lists_its_images_with_thumbnails_and_selects_the_first_by_name()
+        public void A_folder_lists_its_images_with_thumbnails_and_selects_the_first_by_name()
         {
             Viewer.Run(folder =>
             {
@@ -73,7 +73,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job4_a_file_shows_its_layers_fitted_picture_EXIF_details_and_status()
+        public void A_file_shows_its_layers_fitted_picture_EXIF_details_and_status()
         {
             Viewer.Run(folder => Exif(Path.Combine(folder, "c.jpg"), 1600, 80), (form, folder) =>
             {
@@ -92,7 +92,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job4_a_PDF_without_Ghostscript_brings_the_Ghostscript_dialog()
+        public void A_PDF_without_Ghostscript_brings_the_Ghostscript_dialog()
         {
             Viewer.Run(folder =>
             {
@@ -117,7 +117,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job5_choosing_a_layer_shows_that_frame()
+        public void Choosing_a_layer_shows_that_frame()
         {
             Viewer.Run(folder =>
             {
@@ -148,7 +148,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job6_fit_slider_100_percent_initial_and_typed_ratio()
+        public void Fit_slider_100_percent_initial_and_typed_ratio()
         {
             Viewer.Run(folder => Viewer.Write(folder, "a.png", 100, 50), (form, folder) =>
             {
@@ -177,7 +177,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job7_flip_flop_and_rotations_move_the_marked_corner()
+        public void Flip_flop_and_rotations_move_the_marked_corner()
         {
             Viewer.Run(folder =>
             {
@@ -208,7 +208,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
             });
         }
 
-        internal static void Abc(string folder)
+        internal static void ThreeImages(string folder)
         {
             Viewer.Write(folder, "b.png", 10, 10, "lime");
             Viewer.Write(folder, "c.png", 10, 10, "blue");
@@ -216,9 +216,9 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job8_next_previous_last_and_first()
+        public void Next_previous_last_and_first()
         {
-            Viewer.Run(Abc, (form, folder) =>
+            Viewer.Run(ThreeImages, (form, folder) =>
             {
                 Viewer.Click(form, "toolStripButton15");
                 Assert.Equal("b.png", Viewer.Selected(form));
@@ -234,9 +234,9 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job9_sort_descending_and_ascending()
+        public void Sort_descending_and_ascending()
         {
-            Viewer.Run(Abc, (form, folder) =>
+            Viewer.Run(ThreeImages, (form, folder) =>
             {
                 Viewer.Click(form, "toolStripButton13");
                 Assert.Equal(new[] { "c.png", "b.png", "a.png" }, Viewer.Items(form));
@@ -249,7 +249,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job10_reload_the_image_and_the_folder()
+        public void Reload_the_image_and_the_folder()
         {
             Viewer.Run(folder => Viewer.Write(folder, "a.png", 10, 10, "red"), (form, folder) =>
             {
@@ -268,9 +268,9 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job11_slideshow_advances_each_second_until_stop_or_Esc()
+        public void Slideshow_advances_each_second_until_stop_or_Esc()
         {
-            Viewer.Run(Abc, (form, folder) =>
+            Viewer.Run(ThreeImages, (form, folder) =>
             {
                 var bar = Viewer.Get<ToolStripProgressBar>(form, "toolStripProgressBar1");
                 var stop = Viewer.Get<ToolStripButton>(form, "toolStripButton3");
@@ -297,7 +297,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job12_an_EXIF_line_shows_in_the_status_bar()
+        public void An_EXIF_line_shows_in_the_status_bar()
         {
             Viewer.Run(folder => Exif(Path.Combine(folder, "c.jpg"), 20, 10), (form, folder) =>
             {
@@ -308,7 +308,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job13_the_Ghostscript_dialog_opens_the_site_and_closes()
+        public void The_Ghostscript_dialog_opens_the_site_and_closes()
         {
             Form1 form = Viewer.Start();
             try
@@ -340,7 +340,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job14_a_PDF_shows_when_Ghostscript_is_present()
+        public void A_PDF_shows_when_Ghostscript_is_present()
         {
             Viewer.Run(folder => Viewer.Write(folder, "d.pdf", 50, 40, "blue"), (form, folder) =>
             {
@@ -350,7 +350,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job19_exit_closes_the_window_and_removes_the_thumbnail_folder()
+        public void Exit_closes_the_window_and_removes_the_thumbnail_folder()
         {
             // Where a thumbnail written at a wrong path would land: beside the thumbnail folder's parent.
             string beside = Path.GetDirectoryName(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData));
@@ -367,7 +367,7 @@ namespace AVIF_WebP_Image_Viewer.Tests
         }
 
         [Fact]
-        public void Job20_Japanese_gives_the_Japanese_texts()
+        public void Japanese_gives_the_Japanese_texts()
         {
             Form1 form = Viewer.Start("Japanese");
             try
