@@ -46,7 +46,7 @@ namespace AVIF_WebP_Image_Viewer
 
             var sw = new Stopwatch();
             // Display_time is converted from seconds to milliseconds, so 5 becomes 5000.
-            int Display_time = ViewerSettings.Display_time * 1000;
+            int Display_time_ms = ViewerSettings.Display_time * 1000;
 
             // This is created on the UI thread, so Report calls from the worker run the callback
             // on the UI thread, where the progress bar may be set.
@@ -71,9 +71,9 @@ namespace AVIF_WebP_Image_Viewer
                 {
                     // This polls every 50 ms and checks Canceled on each pass, so a stop ends the
                     // wait within about 50 ms. The reported percent is elapsed * 100 /
-                    // Display_time, so 2500 ms of 5000 reports 50; a last poll that overshoots
+                    // Display_time_ms, so 2500 ms of 5000 reports 50; a last poll that overshoots
                     // reports 100, the bar's maximum.
-                    while (sw.ElapsedMilliseconds < Display_time)
+                    while (sw.ElapsedMilliseconds < Display_time_ms)
                     {
                         if (Canceled == true)
                         {
@@ -83,15 +83,15 @@ namespace AVIF_WebP_Image_Viewer
                         ///////////////// This is to prevent freezing during processing.
                         Thread.Sleep(50);
 
-                        ((IProgress<int>)progress).Report((int)Math.Min(100, (sw.ElapsedMilliseconds * 100) / Display_time));
+                        ((IProgress<int>)progress).Report((int)Math.Min(100, (sw.ElapsedMilliseconds * 100) / Display_time_ms));
 
                         // The text updates only when the remaining milliseconds are an exact
                         // multiple of 1000, so with 3000 ms left it shows 3. Polls that land
                         // between whole seconds leave the previous text in place. The label
                         // belongs to the UI thread, so the text is handed to it.
-                        if ((Display_time - sw.ElapsedMilliseconds) % 1000 == 0)
+                        if ((Display_time_ms - sw.ElapsedMilliseconds) % 1000 == 0)
                         {
-                            string remaining = Msg22 + " " + (((Display_time - sw.ElapsedMilliseconds) * 0.001)).ToString();
+                            string remaining = Msg22 + " " + ((Display_time_ms - sw.ElapsedMilliseconds) * 0.001).ToString();
                             BeginInvoke(new Action(() => toolStripStatusLabel5.Text = remaining));
                         }
                     }
@@ -190,7 +190,7 @@ namespace AVIF_WebP_Image_Viewer
 
             try
             {
-                using (var image = ViewerSettings.ImageFile.Clone())
+                using (ViewerSettings.ImageFile.Clone())
                 {
                     if ((DspRatio - 5) > 2)
                     {
@@ -265,7 +265,7 @@ namespace AVIF_WebP_Image_Viewer
                 using (var image = ViewerSettings.ImageFile.Clone())
                 {
                     // This is the width before the resize, which the ratio is measured against.
-                    int Width = (int)image.Width;
+                    int originalWidth = (int)image.Width;
 
                     var size = new MagickGeometry((uint)panel2.Width, (uint)panel2.Height);
 
@@ -273,13 +273,11 @@ namespace AVIF_WebP_Image_Viewer
 
                     // The ratio is an integer percent, rounded down. A 4000 x 3000 picture in a
                     // 1000 x 800 panel becomes 1000 x 750, giving 25.
-                    DspRatio = (int)(image.Width * 100) / Width;
+                    DspRatio = (int)(image.Width * 100) / originalWidth;
 
                     IsValueChanging = 1;
 
                     numericUpDown1.Value = DspRatio;
-
-                    image.Dispose();
                 }
             }
             catch (FileNotFoundException fe)
@@ -368,8 +366,6 @@ namespace AVIF_WebP_Image_Viewer
 
                     toolStripStatusLabel3.Text = Msg7 + " " + image.Width.ToString() + " x " + image.Height.ToString();
                     toolStripStatusLabel4.Text = Msg11 + " " + DspRatio.ToString("0.00") + " %";
-
-                    image.Dispose();
                 }
             }
             catch (FileNotFoundException fe)
@@ -453,8 +449,6 @@ namespace AVIF_WebP_Image_Viewer
 
                     toolStripStatusLabel3.Text = Msg7 + " " + image.Width.ToString() + " x " + image.Height.ToString();
                     toolStripStatusLabel4.Text = Msg11 + " " + DspRatio.ToString("0.00") + " %";
-
-                    image.Dispose();
                 }
             }
             catch (FileNotFoundException fe)
@@ -544,10 +538,6 @@ namespace AVIF_WebP_Image_Viewer
                     ViewerSettings.ImageFile.Dispose();
                     ViewerSettings.ImageFile = (MagickImage)image.Clone();
 
-                    int width = (int)image.Width;
-
-                    int height = (int)image.Height;
-
                     // The image size label is updated after the turn and before the resize,
                     // because a quarter turn swaps width and height. The 180-degree turn leaves
                     // the sides unchanged and does not update it.
@@ -561,8 +551,6 @@ namespace AVIF_WebP_Image_Viewer
 
                     toolStripStatusLabel3.Text = Msg7 + " " + image.Width.ToString() + " x " + image.Height.ToString();
                     toolStripStatusLabel4.Text = Msg11 + " " + DspRatio.ToString("0.00") + " %";
-
-                    image.Dispose();
                 }
                 Cursor.Current = Cursors.Default;
             }
@@ -654,10 +642,6 @@ namespace AVIF_WebP_Image_Viewer
                     ViewerSettings.ImageFile.Dispose();
                     ViewerSettings.ImageFile = (MagickImage)image.Clone();
 
-                    int width = (int)image.Width;
-
-                    int height = (int)image.Height;
-
                     toolStripStatusLabel2.Text = Msg9 + " " + image.Width.ToString() + " x " + image.Height.ToString();
 
                     image.Resize(new Percentage(DspRatio));
@@ -668,8 +652,6 @@ namespace AVIF_WebP_Image_Viewer
 
                     toolStripStatusLabel3.Text = Msg7 + " " + image.Width.ToString() + " x " + image.Height.ToString();
                     toolStripStatusLabel4.Text = Msg11 + " " + DspRatio.ToString("0.00") + " %";
-
-                    image.Dispose();
                 }
                 Cursor.Current = Cursors.Default;
             }
@@ -755,8 +737,6 @@ namespace AVIF_WebP_Image_Viewer
 
                     toolStripStatusLabel3.Text = Msg7 + " " + image.Width.ToString() + " x " + image.Height.ToString();
                     toolStripStatusLabel4.Text = Msg11 + " " + DspRatio.ToString("0.00") + " %";
-
-                    image.Dispose();
                 }
                 Cursor.Current = Cursors.Default;
             }
@@ -1084,8 +1064,7 @@ namespace AVIF_WebP_Image_Viewer
                         }
                         catch (Exception Exc2)
                         {
-                            string ErrorMSG = Exc2.Message.ToString();
-                            toolStripStatusLabel1.Text = ErrorMSG;
+                            toolStripStatusLabel1.Text = Exc2.Message;
                         }
                     }
                 }
