@@ -267,7 +267,6 @@ namespace AVIF_WebP_Image_Viewer
                 }
                 else
                 {
-                    FolderBrowserDialog FBD = new FolderBrowserDialog();
                     // On first run a default file is written, using the same "key,value" format
                     // the reader above parses.
                     StreamWriter sw = new StreamWriter(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ViewerSettings.IWAconvini), false, Encoding.GetEncoding("UTF-8"));
@@ -409,7 +408,7 @@ namespace AVIF_WebP_Image_Viewer
                                 Version Local = new Version();
                                 if (Version.TryParse(Find_Text, out Latest))
                                 {
-                                    if (Version.TryParse(ViewerSettings.AssemblyVersion.ToString(), out Local))
+                                    if (Version.TryParse(ViewerSettings.AssemblyVersion, out Local))
                                     { }
                                 }
 
@@ -458,13 +457,11 @@ namespace AVIF_WebP_Image_Viewer
                 toolStripStatusLabel1.Text = Msg2 + " " + listView1.Items.Count.ToString("0");
 #pragma warning restore CA1416
 
-                TreeNode tns = new TreeNode();
+                TreeNode tns;
                 // BeginUpdate and EndUpdate keep the tree from redrawing for every node added
                 // between them.
                 treeView1.BeginUpdate();
-                string? Folder = null;
-
-                Folder = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
+                string? Folder = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
                 if (Directory.Exists(Folder))
                 {
                     tns = new TreeNode(Folder);
@@ -484,7 +481,6 @@ namespace AVIF_WebP_Image_Viewer
                 }
 
                 Folder = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
-                tns = new TreeNode(Folder);
                 if (Directory.Exists(Folder))
                 {
                     tns = new TreeNode(Folder);
@@ -498,7 +494,6 @@ namespace AVIF_WebP_Image_Viewer
                 }
 
                 Folder = Environment.GetFolderPath(Environment.SpecialFolder.MyVideos);
-                tns = new TreeNode(Folder);
                 if (Directory.Exists(Folder))
                 {
                     tns = new TreeNode(Folder);
@@ -512,7 +507,6 @@ namespace AVIF_WebP_Image_Viewer
                 }
 
                 Folder = Environment.GetFolderPath(Environment.SpecialFolder.MyMusic);
-                tns = new TreeNode(Folder);
                 if (Directory.Exists(Folder))
                 {
                     tns = new TreeNode(Folder);
@@ -525,9 +519,9 @@ namespace AVIF_WebP_Image_Viewer
                     }
                 }
 
-                string[] drivers = System.Environment.GetLogicalDrives();
+                string[] drives = System.Environment.GetLogicalDrives();
 
-                foreach (string s in drivers)
+                foreach (string s in drives)
                 {
                     tns = new TreeNode(s);
                     // "A:\" gets its icon without a DriveInfo query.
