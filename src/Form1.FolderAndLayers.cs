@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml.Linq;
-using AVIF_WebP_Image_Viewer;
 using System.Windows.Forms;
 using System.Drawing.Text;
 
@@ -316,10 +315,9 @@ namespace AVIF_WebP_Image_Viewer
                     item.Group = listView2.Groups[1];
                     listView2.Items.Add(item);
 
-                    // The original size is kept because the ratios below compare against it after
+                    // The original width is kept because the ratios below compare against it after
                     // the resize.
                     int originalWidth = (int)image.Width;
-                    int originalHeight = (int)image.Height;
 
                     toolStripStatusLabel1.Text = fileNameText + " " + ViewerSettings.ImageFilePath;
                     toolStripStatusLabel2.Text = imageSizeText + " " + image.Width.ToString() + " x " + image.Height.ToString();
@@ -410,9 +408,9 @@ namespace AVIF_WebP_Image_Viewer
                             p = Array.IndexOf(ViewerSettings.Thumbnail_Path, ViewerSettings.ImageFilePath);
                             if (p == -1)
                             {
-                                // The counter is raised before use, so slot 0 is never filled. The
-                                // number in the file name keeps same-named files from different
-                                // folders apart.
+                                // The counter starts at -1 and is raised before use, so the first
+                                // entry is slot 0. The number in the file name keeps same-named
+                                // files from different folders apart.
                                 ViewerSettings.Thumbnail_Count = ViewerSettings.Thumbnail_Count + 1;
                                 thumbnail.Write(Path.Combine(ViewerSettings.LocalAppData, ViewerSettings.ThumbnailFolder,
                                     Path.GetFileNameWithoutExtension(listView1.SelectedItems[0].Text)
