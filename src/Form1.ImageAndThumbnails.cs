@@ -126,14 +126,14 @@ namespace AVIF_WebP_Image_Viewer
                 ViewerSettings.ImageFilePath = listView1.SelectedItems[0].SubItems[1].Text;
                 if (!File.Exists(ViewerSettings.ImageFilePath))
                 {
-                    string s1 = "Arial";
+                    string font = "Arial";
                     if (ViewerSettings.Language == "Japanese")
                     {
                         // Japanese text uses msgothic.ttc when Windows has it; otherwise it uses
                         // Arial.
                         if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Windows) + "\\Fonts\\msgothic.ttc"))
                         {
-                            s1 = Environment.GetFolderPath(Environment.SpecialFolder.Windows) + "\\Fonts\\msgothic.ttc";
+                            font = Environment.GetFolderPath(Environment.SpecialFolder.Windows) + "\\Fonts\\msgothic.ttc";
                         }
                     }
                     else
@@ -148,7 +148,7 @@ namespace AVIF_WebP_Image_Viewer
                     {
                         var drawables = new Drawables().FillColor(MagickColors.LightPink).StrokeColor(MagickColors.Black).StrokeWidth(2).Rectangle(10, 10, 290, 90);
                         drawables.Draw(image);
-                        drawables = new Drawables().Font(s1).FontPointSize(14).FillColor(MagickColors.Black).Gravity(Gravity.Center).Text(0, 0, Msg24String);
+                        drawables = new Drawables().Font(font).FontPointSize(14).FillColor(MagickColors.Black).Gravity(Gravity.Center).Text(0, 0, Msg24String);
                         drawables.Draw(image);
                         pictureBox1.Image = image.ToBitmap();
                     }
@@ -192,7 +192,7 @@ namespace AVIF_WebP_Image_Viewer
                 {
                     // A "*" marks a file that Thumbnail_Set failed to read, so the notice is shown
                     // without trying to decode the file again.
-                    if (ViewerSettings.Thumbnail_FileName[inx] == ("*"))
+                    if (ViewerSettings.Thumbnail_FileName[inx] == "*")
                     {
                         // In auto-play, the unreadable file is skipped without a notice. Selecting
                         // the next item raises this handler again, and the last item wraps to 0.
@@ -212,12 +212,12 @@ namespace AVIF_WebP_Image_Viewer
                             listView1.Focus();
                             return;
                         }
-                        string s1 = "Arial";
+                        string font = "Arial";
                         if (ViewerSettings.Language == "Japanese")
                         {
                             if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Windows) + "\\Fonts\\msgothic.ttc"))
                             {
-                                s1 = Environment.GetFolderPath(Environment.SpecialFolder.Windows) + "\\Fonts\\msgothic.ttc";
+                                font = Environment.GetFolderPath(Environment.SpecialFolder.Windows) + "\\Fonts\\msgothic.ttc";
                             }
                         }
                         else
@@ -230,7 +230,7 @@ namespace AVIF_WebP_Image_Viewer
                         {
                             var drawables = new Drawables().FillColor(MagickColors.LightGreen).StrokeColor(MagickColors.Black).StrokeWidth(2).Rectangle(10, 10, 590, 90);
                             drawables.Draw(image);
-                            drawables = new Drawables().Font(s1).FontPointSize(14).FillColor(MagickColors.Black).Gravity(Gravity.Center).Text(0, 0, Msg23String);
+                            drawables = new Drawables().Font(font).FontPointSize(14).FillColor(MagickColors.Black).Gravity(Gravity.Center).Text(0, 0, Msg23String);
                             drawables.Draw(image);
 
                             pictureBox1.Image = image.ToBitmap();
@@ -291,12 +291,12 @@ namespace AVIF_WebP_Image_Viewer
                 }
                 catch (Exception)
                 {
-                    string s1 = "Arial";
+                    string font = "Arial";
                     if (ViewerSettings.Language == "Japanese")
                     {
                         if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Windows) + "\\Fonts\\msgothic.ttc"))
                         {
-                            s1 = Environment.GetFolderPath(Environment.SpecialFolder.Windows) + "\\Fonts\\msgothic.ttc";
+                            font = Environment.GetFolderPath(Environment.SpecialFolder.Windows) + "\\Fonts\\msgothic.ttc";
                         }
                     }
                     else
@@ -307,7 +307,7 @@ namespace AVIF_WebP_Image_Viewer
                     {
                         var drawables = new Drawables().FillColor(MagickColors.LightGreen).StrokeColor(MagickColors.Black).StrokeWidth(2).Rectangle(10, 10, 590, 90);
                         drawables.Draw(image);
-                        drawables = new Drawables().Font(s1).FontPointSize(14).FillColor(MagickColors.Black).Gravity(Gravity.Center).Text(0, 0, Msg23String);
+                        drawables = new Drawables().Font(font).FontPointSize(14).FillColor(MagickColors.Black).Gravity(Gravity.Center).Text(0, 0, Msg23String);
                         drawables.Draw(image);
 
                         pictureBox1.Image = image.ToBitmap();
@@ -409,7 +409,7 @@ namespace AVIF_WebP_Image_Viewer
             // Only downward scrolling fills more thumbnails. Integer division can turn a small
             // step into zero: a delta of -60 with 1 scroll line gives -60 / 120 = 0, and nothing
             // happens. A setting of 0 scroll lines also gives 0.
-            if ((e.Delta * (int)SystemInformation.MouseWheelScrollLines / 120) < 0)
+            if ((e.Delta * SystemInformation.MouseWheelScrollLines / 120) < 0)
             {
                 if (ListItemsNum < listView1.Items.Count && Set_Thumbnail == false)
                 {
@@ -551,7 +551,7 @@ namespace AVIF_WebP_Image_Viewer
                 Cursor.Current = Cursors.WaitCursor;
                 int indx;
                 int i;
-                System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
+                Stopwatch sw = new Stopwatch();
                 sw.Start();
                 for (i = ListItemsNum; i < listView1.Items.Count; i++)
                 {
@@ -569,7 +569,7 @@ namespace AVIF_WebP_Image_Viewer
                         indx = Array.IndexOf(ViewerSettings.Thumbnail_Path, listView1.Items[i].SubItems[1].Text);
                         if (indx != -1)
                         {
-                            if (ViewerSettings.Thumbnail_FileName[indx] != ("*"))
+                            if (ViewerSettings.Thumbnail_FileName[indx] != "*")
                             {
                                 // A cached thumbnail is read from its saved PNG rather than from
                                 // the source file. The list keeps its own copy, so the PNG is
@@ -609,8 +609,8 @@ namespace AVIF_WebP_Image_Viewer
                                         // images keep their own size and are only centred.
                                         if ((image.Width > imageList2.ImageSize.Width) || (image.Height > (imageList2.ImageSize.Height)))
                                         {
-                                            Thumbnail_width = (int)((double)imageList2.ImageSize.Width * 0.9);
-                                            Thumbnail_height = (int)((double)imageList2.ImageSize.Height * 0.9);
+                                            Thumbnail_width = (int)(imageList2.ImageSize.Width * 0.9);
+                                            Thumbnail_height = (int)(imageList2.ImageSize.Height * 0.9);
                                         }
                                         else
                                         {
@@ -634,11 +634,11 @@ namespace AVIF_WebP_Image_Viewer
                                             indx = Array.IndexOf(ViewerSettings.Thumbnail_Path, listView1.Items[i].SubItems[1].Text);
                                             if (indx == -1)
                                             {
-                                                // The counter is raised before use, so slot 0 is
-                                                // never filled here. The counter also goes into the
-                                                // PNG name, so two files named photo in different
-                                                // folders are saved as, say, photo7.png and
-                                                // photo8.png.
+                                                // The counter starts at -1 and is raised before
+                                                // use, so the first entry is slot 0. It also goes
+                                                // into the PNG name, so two files named photo in
+                                                // different folders are saved as, say, photo7.png
+                                                // and photo8.png.
                                                 ViewerSettings.Thumbnail_Count = ViewerSettings.Thumbnail_Count + 1;
                                                 image2.Write(Path.Combine(ViewerSettings.LocalAppData, ViewerSettings.ThumbnailFolder, Path.GetFileNameWithoutExtension(listView1.Items[i].Text) + ViewerSettings.Thumbnail_Count.ToString() + ".png"));
                                                 listView1.Items[i].ImageIndex = imageList2.Images.Count - 1;
