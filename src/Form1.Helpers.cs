@@ -105,14 +105,14 @@ namespace AVIF_WebP_Image_Viewer
 
             // メニューストリップ
             toolStripButton1.Enabled = true; // 画像ファイルを開く
-            // The navigation controls and Open are re-enabled even when the list is empty, so
+            // The navigation controls and Exit are re-enabled even when the list is empty, so
             // another folder or file can still be chosen.
             treeView1.Enabled = true;
             listView1.Enabled = true;
             listBox1.Enabled = true;
             listBox2.Enabled = true;
             toolStripMenuItem2.Enabled = true; // 開く(&O)
-            // With an empty list, save, transform and conversion actions stay disabled.
+            // With an empty list, the slideshow, zoom, turn and navigation actions stay disabled.
             if (listView1.Items.Count > 0)
             {
                 toolStripButton2.Enabled = true; // 保存
@@ -144,8 +144,8 @@ namespace AVIF_WebP_Image_Viewer
                 toolStripMenuItem11.Enabled = true; // 右回転(&R)
                 toolStripMenuItem12.Enabled = true; // 上下反転(&V)
                 toolStripMenuItem13.Enabled = true; // 左右反転(&H)
-                // The search items need an internet connection. Control_False does not switch them
-                // off, so once enabled they stay enabled.
+                // About and Update information need an internet connection. Control_False does not
+                // switch them off, so once enabled they stay enabled.
                 if (ViewerSettings.Internet_connection)
                 {
                     toolStripMenuItem15.Enabled = true; // 検索(&G)
@@ -377,46 +377,46 @@ namespace AVIF_WebP_Image_Viewer
             // 1,073,741,824 shows as "1024 MB".
             if (fileSize > 1024 * 1024 * 1024)
             {
-                float kb = fileSize / (float)1024 / (float)1024 / (float)1024;
+                float size = fileSize / 1024f / 1024f / 1024f;
                 // GB and MB are rounded to two decimals, for example 1,572,864 bytes gives "1.5
                 // MB". ToString uses the current culture, so the separator may be a comma.
-                ret = Math.Round((double)kb, 2).ToString() + " GB";
+                ret = Math.Round(size, 2).ToString() + " GB";
             }
             else if (fileSize > 1024 * 1024)
             {
-                float kb = fileSize / (float)1024 / (float)1024;
-                ret = Math.Round((double)kb, 2).ToString() + " MB";
+                float size = fileSize / 1024f / 1024f;
+                ret = Math.Round(size, 2).ToString() + " MB";
             }
             else if (fileSize > 1024)
             {
-                float kb = fileSize / (float)1024;
+                float size = fileSize / 1024f;
                 // KB is rounded to a whole number with the default to-even rounding, so 1,536
                 // bytes gives "2 KB" and 2,560 bytes also gives "2 KB".
-                ret = Math.Round((double)kb).ToString() + " KB";
+                ret = Math.Round(size).ToString() + " KB";
             }
             return ret;
         }
         private void statusBarTextShow(TreeViewEventArgs e)
         {
-            string mystr1;
-            string mystr2;
+            string head;
+            string tail;
             string path = e.Node.FullPath.Replace("/\\", "/");
             if (path.Length <= 3 || path[3] != '\\')
             {
                 // A path of three characters or fewer, such as "C:\" or "/", or one without the
                 // doubled separator after a drive, such as "/tmp" or "/home/me/Pictures", is shown
                 // unchanged.
-                mystr1 = path;
-                mystr2 = "";
+                head = path;
+                tail = "";
             }
             else
             {
-                mystr1 = e.Node.FullPath.Substring(0, 3);
+                head = e.Node.FullPath.Substring(0, 3);
                 // The first three characters are kept and the character at index 3 is dropped, so
                 // a FullPath of "C:\\Windows" shows as "C:\Windows".
-                mystr2 = e.Node.FullPath.Substring(4, e.Node.FullPath.Length - 4);
+                tail = e.Node.FullPath.Substring(4, e.Node.FullPath.Length - 4);
             }
-            this.toolStripStatusLabel1.Text = mystr1 + mystr2;
+            this.toolStripStatusLabel1.Text = head + tail;
         }
         private void Language_Set(string Language)
         {
