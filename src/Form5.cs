@@ -52,9 +52,9 @@ namespace AVIF_WebP_Image_Viewer
 
                 string line;
                 bool inTargetSection = false;
-                var names = new string[0];
+                var texts = new string[0];
                 var ctrlNames = new string[0];
-                var values  = new string[0];
+                var properties = new string[0];
                 int count   = 0;
 
                 while (rfs.Peek() > -1)
@@ -91,12 +91,12 @@ namespace AVIF_WebP_Image_Viewer
 
                     // Keys naming no child control are collected here. The form's own name is one
                     // of them, because Controls.Find does not return the form itself.
-                    Array.Resize(ref ctrlNames, ctrlNames.Length + 1);
-                    Array.Resize(ref values,    values.Length    + 1);
-                    Array.Resize(ref names,     names.Length     + 1);
-                    ctrlNames[count] = key[0].Trim();
-                    values[count]    = key.Length > 1 ? key[1].Trim() : "";
-                    names[count]     = pair[1].Trim();
+                    Array.Resize(ref ctrlNames,  ctrlNames.Length  + 1);
+                    Array.Resize(ref properties, properties.Length + 1);
+                    Array.Resize(ref texts,      texts.Length      + 1);
+                    ctrlNames[count]  = key[0].Trim();
+                    properties[count] = key.Length > 1 ? key[1].Trim() : "";
+                    texts[count]      = pair[1].Trim();
                     count++;
                 }
 
@@ -106,7 +106,7 @@ namespace AVIF_WebP_Image_Viewer
                 // ("Form5"). With duplicates, the first one wins.
                 int selfIdx = Array.IndexOf(ctrlNames, Name);
                 if (selfIdx != -1)
-                    Text = names[selfIdx];
+                    Text = texts[selfIdx];
             }
             catch (FileNotFoundException ex)
             {

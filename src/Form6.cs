@@ -99,20 +99,20 @@ namespace AVIF_WebP_Image_Viewer
             try
             {
                 // The path is built from the program's folder, whatever the working directory.
-                string path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language", Language + ".ini");
+                string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language", Language + ".ini");
                 // When the file is missing, the Japanese designer captions stay unchanged.
-                if (!System.IO.File.Exists(path))
+                if (!File.Exists(path))
                     return;
 
-                using var rfs = new System.IO.StreamReader(
+                using var rfs = new StreamReader(
                     path,
                     System.Text.Encoding.GetEncoding("UTF-8"));
 
                 string line;
                 bool inTargetSection = false;
-                var names = new string[0];
+                var texts = new string[0];
                 var ctrlNames = new string[0];
-                var values  = new string[0];
+                var properties = new string[0];
                 int count   = 0;
 
                 while (rfs.Peek() > -1)
@@ -148,12 +148,12 @@ namespace AVIF_WebP_Image_Viewer
                     }
 
                     // 残りのプロパティは配列に溜めて後刻処理
-                    Array.Resize(ref ctrlNames, ctrlNames.Length + 1);
-                    Array.Resize(ref values,    values.Length    + 1);
-                    Array.Resize(ref names,     names.Length     + 1);
-                    ctrlNames[count] = key[0].Trim();
-                    values [count]   = key.Length > 1 ? key[1].Trim() : "";
-                    names  [count]   = pair[1].Trim();
+                    Array.Resize(ref ctrlNames,  ctrlNames.Length  + 1);
+                    Array.Resize(ref properties, properties.Length + 1);
+                    Array.Resize(ref texts,      texts.Length      + 1);
+                    ctrlNames[count]  = key[0].Trim();
+                    properties[count] = key.Length > 1 ? key[1].Trim() : "";
+                    texts[count]      = pair[1].Trim();
                     count++;
                 }
 
@@ -162,7 +162,7 @@ namespace AVIF_WebP_Image_Viewer
                 // フォーム自身のタイトルを設定
                 int selfIdx = Array.IndexOf(ctrlNames, Name);
                 if (selfIdx != -1)
-                    Text = names[selfIdx];
+                    Text = texts[selfIdx];
             }
             catch (FileNotFoundException ex)
             {
