@@ -897,11 +897,11 @@ namespace AVIF_WebP_Image_Viewer
 
         private void toolStripMenuItem44_Click(object sender, EventArgs e)
         {
-            Form6 lm = new Form6();
+            Form6 f6 = new Form6();
 
-            lm.ShowDialog(this);
+            f6.ShowDialog(this);
 
-            lm.Dispose();
+            f6.Dispose();
         }
 
         private void toolStripButton20_Click(object sender, EventArgs e)
