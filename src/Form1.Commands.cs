@@ -910,7 +910,7 @@ namespace AVIF_WebP_Image_Viewer
 
             // 初期設定
             // どちらかの辺の長さが表示範囲から溢れているとき。
-            using var image = (MagickImage)ViewerSettings.ImageFile.Clone();
+            using var image = ViewerSettings.ImageFile.Clone();
             if (image.Width > fm7.panel2.Width || image.Height > fm7.panel2.Height)
             {
                 // 表示範囲の大きさに合わせて縮小して表示する。

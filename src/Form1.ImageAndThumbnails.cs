@@ -479,7 +479,7 @@ namespace AVIF_WebP_Image_Viewer
 
                 // The image is resized from a clone, so ViewerSettings.ImageFile keeps its full
                 // size and repeated zooms do not compound scaling loss.
-                using (var Resize_ImageFile = (MagickImage)ViewerSettings.ImageFile.Clone())
+                using (var Resize_ImageFile = ViewerSettings.ImageFile.Clone())
                 {
 
                     // DspRatio is a percentage: a 1000 x 800 image at 50 becomes 500 x 400.

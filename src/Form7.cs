@@ -80,7 +80,7 @@ namespace AVIF_WebP_Image_Viewer
                 var image = new MagickImage(ViewerSettings.ImageFilePath + "[" + listBox1.SelectedIndex.ToString() + "]");
                 image.AutoOrient();
 
-                using (var preview = (MagickImage)image.Clone())
+                using (var preview = image.Clone())
                 {
                     // Shrinks only, keeping the aspect ratio, as Form1 does.
                     if (preview.Width > panel2.Width || preview.Height > panel2.Height)
