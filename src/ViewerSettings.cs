@@ -173,8 +173,8 @@ class ViewerSettings
 
     public static string IWAconvini = "AWI_Viewer.ini";
     /// <summary>
-    /// Thumbnail_FileName and Thumbnail_Path stay null until assigned; Thumbnail_Count is meant to
-    /// give how many entries are in use.
+    /// Thumbnail_FileName and Thumbnail_Path stay null until assigned; Thumbnail_Count is the index
+    /// of the last entry in use, which Form1_Load starts at -1.
     /// </summary>
     public static string[]? Thumbnail_FileName;
     public static string[]? Thumbnail_Path;
